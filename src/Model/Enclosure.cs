@@ -1,0 +1,502 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace OVRAT_Project.Model
+{
+    /// <summary>
+    /// One enclosure, or a multi-enclosure domain, with the readiness issues reported for it and
+    /// the server, interconnect, detail and chart lists derived from those issues.
+    /// </summary>
+    public class Enclosure
+    {
+        public int ID;
+        public string DomainName { get; set; }
+        public string EnclosureName { get; set; }
+        public List<string> MEDNames { get; set; }
+        public StatusEnum Status { get; set; }
+
+        public List<Issue> Issues { get; set; }
+
+
+        public List<Server> _Servers;
+        public List<Server> Servers
+        {
+            get { return _Servers; }
+            set { _Servers = value; }
+        }
+
+        public List<Server> _InterconnectList;
+        public List<Server> InterconnectList
+        {
+            get { return _InterconnectList; }
+            set { _InterconnectList = value; }
+        }
+
+        public List<IssuesDetails> IssuesDetails { get; set; }
+        public List<AssetData> AssetData { get; set; }
+
+        public string Description
+        {
+
+            get {
+                    // Sums raw counts of passed and warning issues, not a ratio, so 30 passed and
+                    // 5 warnings read as "35% ready" whatever the total.
+                    return  (Passed+Warning).ToString()+"% ready to migrate.";
+                }
+        }
+
+
+
+        public string ServiceDescription
+        {
+
+            get
+            {
+                // Rebuilt on every read from the current Issues list; a null Issues throws here
+                // and in every count property below.
+                return WarningService.ToString() + " Warning \n\r" + CriticalService.ToString() + " Critical ";
+            }
+        }
+
+
+
+          #region "NEW PROPERTIES ADDED"
+                    public OAEnclosure oaEnclosure { get; set; }
+
+       public string SerialNumber { get; set; }
+
+       #endregion
+
+
+
+        /// <summary>
+        /// Each count re-filters Issues on every read, so values follow the list as it changes and
+        /// never cache.
+        /// </summary>
+        public double Critical { get { return (Issues.Where(p=>p.Status ==StatusEnum.Critical)).Count(); } }
+        public double Warning { get { return (Issues.Where(p=>p.Status ==StatusEnum.Warning)).Count(); } }
+        public double Passed { get { return (Issues.Where(p=>p.Status ==StatusEnum.Passed)).Count(); } }
+
+        public double CriticalService { get {
+                float v =(Issues.Where(p=>p.Status ==StatusEnum.Critical)).Count();
+                return (v); } }
+        public double WarningService { get {
+                float v =(Issues.Where(p=>p.Status ==StatusEnum.Warning)).Count();
+                return (v); } }
+
+
+
+        /// <summary>
+        /// Builds the three chart slices in the fixed order critical, warning, passed; bindings
+        /// that colour slices by position depend on this order.
+        /// </summary>
+        internal void CalculateAssetData()
+        {
+            AssetData = new List<AssetData>();
+
+            string strC;
+            string strG;
+            string strW;
+
+            // A zero count gets an empty label so no "0" is drawn on an empty slice; the padding
+            // below overwrites these values for nonzero counts.
+            strC= (Critical == 0) ? "":Critical.ToString();
+            strG = (Warning == 0) ? "" : Warning.ToString();
+            strW = (Passed == 0) ? "" : Passed.ToString();
+
+
+            // Critical and warning labels are padded on the right and passed labels on the left,
+            // e.g. 7 becomes "7   " and 42 becomes "42  "; counts of 1000 or more keep the
+            // unpadded text.
+            if (Critical == 0)
+                strC = "";
+
+            else if (Critical < 10)
+                strC = Critical.ToString()+"   ";
+            else if(Critical<100)
+                strC = Critical.ToString()+"  ";
+            else if(Critical<1000)
+                strC = Critical.ToString()+" ";
+
+
+
+            if (Warning == 0)
+                strG = "";
+
+            else if (Warning < 10)
+                strG = Warning.ToString() + "   ";
+            else if (Warning<100)
+                strG = Warning.ToString() + "  ";
+            else if (Warning<1000)
+                strG = Warning.ToString() + " ";
+
+
+
+            if (Passed == 0)
+                strW = "";
+
+            else if (Passed < 10)
+                strW = "  "+Passed.ToString();
+            else if (Passed<100)
+                strW = " "+Passed.ToString();
+            else if (Passed<1000)
+                strW = " "+Passed.ToString();
+
+
+            AssetData ass = new AssetData() { Label = strC, Percent = Critical };
+            AssetData.Add(ass);
+
+            ass = new AssetData() { Label = strG, Percent = Warning };
+            AssetData.Add(ass);
+
+            ass = new AssetData() { Label = strW, Percent = Passed };
+            AssetData.Add(ass);
+
+        }
+
+
+        /// <summary>
+        /// Rebuilds IssuesDetails from scratch with one entry per issue in the same order, then
+        /// fills firmware data from oaEnclosure when a server serial matches.
+        /// </summary>
+        internal void CalculateIssueDetails()
+        {
+            this.IssuesDetails = new List<IssuesDetails>();
+            IssuesDetails IsDetail;
+
+            for (int i = 0; i < this.Issues.Count; i++)
+            {
+                IsDetail = new IssuesDetails()
+                {
+                    Status = this.Issues[i].Status,
+                    Action = this.Issues[i].Action,
+                    Description = this.Issues[i].Description,
+                    EnclosureName = this.Issues[i].EnclosureName,
+                    Version = this.Issues[i].Version,
+                    Type = this.Issues[i].Type,
+                    SerialNumber = this.Issues[i].SerialNumber,
+                    ProductName = this.Issues[i].ProductName,
+                    ModelName = this.Issues[i].ModelName,
+                    ProdName = this.Issues[i].ProductName,
+                    Blade = this.Issues[i].Bay.ToString(),
+                    ServerName = this.Issues[i].ServerName,
+                    Bay = this.Issues[i].Bay,
+                    SourceType = this.Issues[i].SourceType
+                };
+
+                // Without oaEnclosure the detail keeps the issue's own values and gets no firmware
+                // or power data.
+                if (this.oaEnclosure != null)
+                {
+                    IsDetail.OA1firmware = this.oaEnclosure.OAVersion;
+                    if (this.oaEnclosure.Servers != null)
+                        for (int j = 0; j < this.oaEnclosure.Servers.Count; j++)
+                        {
+                            try
+                            {
+                                // Serials match after trimming and lower-casing, so " ab12 " and
+                                // "AB12" are the same server.
+                                if ((this.Issues[i].SerialNumber != null) && (this.oaEnclosure.Servers[j].SerialNumber != null))
+                                    if (this.Issues[i].SerialNumber.Trim().ToLower() == this.oaEnclosure.Servers[j].SerialNumber.Trim().ToLower())
+                                    {
+                                        IsDetail.Blade = this.oaEnclosure.Servers[j].Bay.ToString();
+                                        IsDetail.ILOfirmwareversion = this.oaEnclosure.Servers[j].ILOVersion.ToString();
+                                        IsDetail.Power = this.oaEnclosure.Servers[j].Power.ToString();
+                                        IsDetail.Serial = this.oaEnclosure.Servers[j].SerialNumber.Trim();
+                                        if (!string.IsNullOrEmpty(IsDetail.ILOfirmwareversion))
+                                        {
+                                            // Uses the current culture, so under a comma-decimal
+                                            // culture "2.02" fails to parse; any exception is
+                                            // caught below and only that server's firmware check
+                                            // is skipped.
+                                            var missingFW = float.Parse(IsDetail.ILOfirmwareversion);
+                                            // Only Gen7, Gen8 and Gen9 have a minimum firmware
+                                            // level; G6 and unrecognised models are left
+                                            // unchanged.
+                                            switch (GetModelGeneration(IsDetail.ModelName))
+                                            {
+                                                case Generation.Generation9:
+                                                    // The version is a float compared with a double
+                                                    // literal, so a value equal to the limit may fall on
+                                                    // either side of it.
+                                                    if (missingFW <=2.02)
+                                                    {
+                                                        UpdateIssueForILO(ref IsDetail, 2.03);
+                                                    }
+                                                    break;
+                                                case Generation.Generation8:
+                                                    if (missingFW <=1.29)
+                                                    {
+                                                        UpdateIssueForILO(ref IsDetail, 1.30);
+                                                    }
+                                                    break;
+                                                case Generation.Generation7:
+                                                    if (missingFW <=1.60)
+                                                    {
+                                                        UpdateIssueForILO(ref IsDetail, 1.61);
+                                                    }
+                                                    break;
+                                            }
+                                        }
+                                        // Stops at the first matching server, so duplicate serials
+                                        // in oaEnclosure use only the first bay.
+                                        break;
+                                    }
+                            }
+                            catch (Exception ex)
+                            {
+                                Helpers.ExceptionHelper.GetErrorMessage(ex);
+                            }
+                        }
+                }
+                this.IssuesDetails.Add(IsDetail);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the issue's action, description and status, turning even a passed or critical
+        /// issue into a firmware warning.
+        /// </summary>
+        private void UpdateIssueForILO(ref IssuesDetails issue, double Version )
+        {
+            issue.Action = "Update to the iLO FW to " + Version.ToString() + " or later";
+            issue.Description = "iLO FW is not the minimum supported level";
+            issue.Status = StatusEnum.Warning;
+        }
+
+        /// <summary>
+        /// Matching is by substring in checking order, so a model containing both "g7" and "gen9"
+        /// is treated as Gen7.
+        /// </summary>
+        private Generation GetModelGeneration(string Model)
+        {
+            if (!string.IsNullOrEmpty(Model))
+            {
+                if (Model.ToLower().Contains("g6"))
+                {
+                    return Generation.Generation6;
+                }
+                else if (Model.ToLower().Contains("g7"))
+                {
+                    return Generation.Generation7;
+                }
+                else if (Model.ToLower().Contains("gen8"))
+                {
+                    return Generation.Generation8;
+                }
+                else if (Model.ToLower().Contains("gen9"))
+                {
+                    return Generation.Generation9;
+                }
+                else
+                {
+                    return Generation.none;
+                }
+            }
+            else
+            {
+                return Generation.none;
+            }
+        }
+
+        /// <summary>
+        /// Builds one Server per distinct serial from server-type details; issues without a serial
+        /// are skipped and the last issue for a serial wins its status and text.
+        /// </summary>
+        internal void CalculateServers()
+        {
+            string str = "";
+            var found = false;
+
+            _Servers = new List<Server>();
+            Server tempServer;
+
+
+            // Reads IssuesDetails, so CalculateIssueDetails must run first or this throws on a
+            // null list.
+            List<IssuesDetails> Issue = new List<IssuesDetails>(IssuesDetails.Where(i => i.SourceType == SourceTypeEnum.Server)).ToList();
+
+            for (int i = 0; i < Issue.Count; i++)
+            {
+
+
+                // Takes the five characters starting at "enc" as the enclosure prefix for the bay
+                // label; if fewer than five remain, the exception leaves the prefix empty.
+                if (Issue[i].Description.Contains("enc"))
+                {
+                    // The prefix is reset only when "enc" is present, so an issue without it
+                    // reuses the previous issue's prefix.
+                    str = "";
+                    try
+                    {
+                        str = Issue[i].Description.Substring(Issue[i].Description.IndexOf("enc"), 5);
+                    }
+                    catch (Exception ee) { }
+                }
+
+                if (!string.IsNullOrEmpty(Issue[i].SerialNumber))
+                {
+                    found = false;
+                    for (int j = 0; j < _Servers.Count; j++)
+                    {
+
+                        if (Issue[i].SerialNumber == _Servers[j].SerialNumber)
+                        {
+                            found = true;
+                            // An existing entry always gets the prefix, even in a single-enclosure
+                            // domain where new entries get only the bay number.
+                            _Servers[j].MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                            _Servers[j].Status = Issue[i].Status.ToString();
+                            _Servers[j].IssueDescription = Issue[i].Description.ToString();
+                            _Servers[j].Action = Issue[i].Action.ToString();
+                            _Servers[j].EnclosureName = Issue[i].EnclosureName.ToString();
+                            _Servers[j].OA1firmware = Issue[i].OA1firmware.ToString();
+                            // The first non-empty iLO version is kept; later issues fill it only
+                            // while it is still empty.
+                            if (string.IsNullOrEmpty(_Servers[j].ILOVersion)) _Servers[j].ILOVersion = Issue[i].ILOfirmwareversion.ToString();
+
+
+                            break;
+                        }
+                    }
+
+
+
+                    if (!found)
+                    {
+                        tempServer = new Server();
+                        tempServer.Bay = Issue[i].Bay;
+
+                        // The enclosure prefix is used only for domains with several enclosures,
+                        // where bay numbers alone repeat; for example "enc01" and bay 3 give
+                        // "enc013".
+                        if (MEDNames.Count > 1)
+                            tempServer.MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                        else
+                            tempServer.MultiEnclosureBay = Issue[i].Bay.ToString();
+
+                        tempServer.ProductName = Issue[i].ModelName;
+                        tempServer.ServerName = Issue[i].ServerName;
+                        tempServer.EnclosureName = Issue[i].EnclosureName;
+                        tempServer.OA1firmware = Issue[i].OA1firmware;
+                        tempServer.SerialNumber = Issue[i].SerialNumber;
+                        tempServer.ILOVersion = Issue[i].ILOfirmwareversion;
+
+
+                        tempServer.Status = Issue[i].Status.ToString();
+                        // Passed issues show "None" so the grid has no empty action or description
+                        // cells.
+                        if (Issue[i].Status != StatusEnum.Passed)
+                        {
+                            tempServer.IssueDescription = Issue[i].Description.ToString();
+                            tempServer.Action = Issue[i].Action.ToString();
+                        }
+                        else
+                        {
+                            tempServer.IssueDescription = "None";
+                            tempServer.Action = "None";
+                        }
+
+                        _Servers.Add(tempServer);
+
+
+
+                    }
+
+                }
+
+            }
+        }
+
+
+        /// <summary>
+        /// Builds the interconnect list from Ethernet module issues only; FC modules are not
+        /// included.
+        /// </summary>
+        internal void CalculateInterConnect()
+        {
+            var found = false;
+            _InterconnectList = new List<Server>();
+            List<OVRAT_Project.Model.Issue> Issue = new List<OVRAT_Project.Model.Issue>(Issues.Where(i => i.SourceType == SourceTypeEnum.EnetModule)).ToList();
+
+            string str = "";
+
+            Server tempServer;
+            for (int i = 0; i < Issue.Count; i++)
+            {
+                str = "";
+                try
+                {
+                    str = Issue[i].Description.Substring(Issue[i].Description.IndexOf("enc"), 5);
+                }
+                catch (Exception ee) { }
+
+                // Cuts the description before "at" for issues whose action is "green"; a
+                // description without "at" throws, because the index is -1.
+                if (Issue[i].Action.ToString().ToLower() == "green")
+                    Issue[i].Description = Issue[i].Description.Substring(0, Issue[i].Description.IndexOf("at"));
+
+
+
+                found = false;
+                for (int j = 0; j < _InterconnectList.Count; j++)
+                {
+                    // Issues without a serial never merge and each becomes its own entry.
+                    if (!string.IsNullOrEmpty(Issue[i].SerialNumber))
+                        if (Issue[i].SerialNumber == _InterconnectList[j].SerialNumber)
+                        {
+                            found = true;
+                            _InterconnectList[j].MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                            _InterconnectList[j].EnclosureName = Issue[i].EnclosureName;
+                            _InterconnectList[j].Status = Issue[i].Status.ToString();
+                            _InterconnectList[j].IssueDescription = Issue[i].Description.ToString();
+                            _InterconnectList[j].Action = Issue[i].Action.ToString();
+
+                            break;
+                        }
+                }
+
+                if (!found)
+                {
+                    tempServer = new Server();
+                    tempServer.Bay = Issue[i].Bay;
+                    tempServer.EnclosureName = Issue[i].EnclosureName;
+
+
+                    if (MEDNames.Count > 1)
+                        tempServer.MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                    else
+                        tempServer.MultiEnclosureBay = Issue[i].Bay.ToString();
+
+                    tempServer.Status = Issue[i].Status.ToString();
+                    tempServer.IssueDescription = Issue[i].Description.ToString();
+                    tempServer.Action = Issue[i].Action.ToString();
+                    _InterconnectList.Add(tempServer);
+                }
+            }
+
+        }
+
+
+        public List<string> Serials { get; set; }
+    }
+
+
+    public enum StatusEnum { None, Critical, Warning, Passed }
+
+    
+    public enum SourceTypeEnum { None, EnetModule, FCModule, Server }
+
+   
+
+
+    public enum CategoryTypeEnum { None, GlobalSettings, ServersAndIOModules, Profiles, Networks }
+
+   
+
+
+    internal enum Generation { none, Generation6, Generation7, Generation8, Generation9 }
+
+
+}
