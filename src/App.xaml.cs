@@ -1,10 +1,8 @@
 using OVRAT_Project.Helpers;
 using OVRAT_Project.View;
-using Telerik.Windows.Documents.Model;
 using Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx;
 using System;
 using System.Windows;
-using OVRAT_Project.Source;
 
 namespace OVRAT_Project
 {

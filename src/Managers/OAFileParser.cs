@@ -1,4 +1,3 @@
-using OVRAT_Project.Logic;
 using OVRAT_Project.Model;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using OVRAT_Project.Logger;
 
 namespace OVRAT_Project.ServiceWrapper
 {

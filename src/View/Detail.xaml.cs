@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 
-using Telerik.Windows.Controls.ChunkedExport;
 
 namespace OVRAT_Project.View
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using OVRAT_Project.Helpers;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Charting;
 using System.Windows.Threading;
 
 namespace OVRAT_Project.View

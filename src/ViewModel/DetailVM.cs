@@ -11,7 +11,6 @@ using System.Windows.Input;
 using System.Windows;
 using Microsoft.Practices.Prism.Mvvm;
 using System.Windows.Controls;
-using OVRAT_Project.Resources.Sounds;
 using System.IO;
 
 namespace OVRAT_Project.ViewModel
