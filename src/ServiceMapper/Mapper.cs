@@ -125,6 +125,7 @@ namespace OVRAT_Project.ServiceMapper
 
 
             }
+            enc.CalculateIssueDetails();
             enclosures.Add(enc);
         }
 
