@@ -3,7 +3,7 @@
 # migration checks, in the shape PowerShellManager and MapPSToEnclosure read.
 param([bool]$fromTool, [string]$VcUnCompressed)
 
-$objects = @(Get-ChildItem -Path $VcUnCompressed -Filter *.cfg -Recurse -File | ForEach-Object {
+$objects = @(Get-ChildItem -Path $VcUnCompressed -Filter *.cfg -Recurse -File | Sort-Object FullName | ForEach-Object {
     $values = [ordered]@{}
     foreach ($line in Get-Content -LiteralPath $_.FullName) {
         $i = $line.IndexOf('=')
