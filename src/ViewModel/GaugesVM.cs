@@ -104,9 +104,9 @@ namespace OVRAT_Project.ViewModel
             try
             {
                 var detail = new Detail();
-                // SelectedItem must be non-null here. Its Name chooses which category the detail
-                // view reports on. A null throws and ends in the exception handler.
-                var DMV = new DetailVM(this.EnclosureList, SelectedItem.Name);
+                // No category is selected when the button is pressed, so the name is read null-safely;
+                // the report below uses no category.
+                var DMV = new DetailVM(this.EnclosureList, SelectedItem?.Name);
                 this.IsBusy = true;
                 this.BusyMessage = "Generation report";
                 // The report is built on a pool thread so the UI stays responsive. The Detail
