@@ -112,8 +112,9 @@ namespace System.Management.Automation.Runspaces
         private static IEnumerable<string> RunPwsh(string script)
         {
             var info = new ProcessStartInfo("pwsh",
-                "-NoProfile -NonInteractive -EncodedCommand " + Convert.ToBase64String(Encoding.Unicode.GetBytes(script)))
+                "-NoProfile -NonInteractive -OutputFormat Text -EncodedCommand " + Convert.ToBase64String(Encoding.Unicode.GetBytes(script)))
             {
+                EnvironmentVariables = { ["NO_COLOR"] = "1" },
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,

@@ -79,7 +79,7 @@ namespace OVRAT_Project.Tests
 
             var noDomain = PackBackup("enc0", "server1");
             var ex = Assert.ThrowsAny<Exception>(() => new PowerShellManager().AssessVCBackup(noDomain));
-            Assert.Contains("No domain", ex.Message);
+            Assert.Matches(@"^Exception: (?s:.*)\| No domain configuration found", ex.Message);
         }
 
         [Fact]
