@@ -40,9 +40,10 @@ namespace OVRAT_Project.Model
         {
 
             get {
-                    // Sums raw counts of passed and warning issues, not a ratio, so 30 passed and
-                    // 5 warnings read as "35% ready" whatever the total.
-                    return  (Passed+Warning).ToString()+"% ready to migrate.";
+                    // Passed and warning issues as a whole percentage of all issues, so 30 passed,
+                    // 5 warnings and 65 critical read as "35% ready"; with no issues nothing is in
+                    // the way.
+                    return  (Issues.Count == 0 ? 100 : Math.Round((Passed+Warning) * 100 / Issues.Count)).ToString()+"% ready to migrate.";
                 }
         }
 
@@ -206,20 +207,19 @@ namespace OVRAT_Project.Model
                                         IsDetail.Serial = this.oaEnclosure.Servers[j].SerialNumber.Trim();
                                         if (!string.IsNullOrEmpty(IsDetail.ILOfirmwareversion))
                                         {
-                                            // Uses the current culture, so under a comma-decimal
-                                            // culture "2.02" fails to parse; any exception is
-                                            // caught below and only that server's firmware check
-                                            // is skipped.
-                                            var missingFW = float.Parse(IsDetail.ILOfirmwareversion);
+                                            // The dump writes "2.02" whatever the culture, so it is
+                                            // read with the invariant one; any exception is caught
+                                            // below and only that server's firmware check is
+                                            // skipped.
+                                            var missingFW = double.Parse(IsDetail.ILOfirmwareversion, System.Globalization.CultureInfo.InvariantCulture);
                                             // Only Gen7, Gen8 and Gen9 have a minimum firmware
                                             // level; G6 and unrecognised models are left
                                             // unchanged.
                                             switch (GetModelGeneration(IsDetail.ModelName))
                                             {
                                                 case Generation.Generation9:
-                                                    // The version is a float compared with a double
-                                                    // literal, so a value equal to the limit may fall on
-                                                    // either side of it.
+                                                    // The version and the limit are both doubles, so a
+                                                    // value equal to the limit is flagged.
                                                     if (missingFW <=2.02)
                                                     {
                                                         UpdateIssueForILO(ref IsDetail, 2.03);
@@ -344,17 +344,17 @@ namespace OVRAT_Project.Model
                         if (Issue[i].SerialNumber == _Servers[j].SerialNumber)
                         {
                             found = true;
-                            // An existing entry always gets the prefix, even in a single-enclosure
-                            // domain where new entries get only the bay number.
-                            _Servers[j].MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                            // The prefix is used only for domains with several enclosures, as for
+                            // new entries below.
+                            _Servers[j].MultiEnclosureBay = (MEDNames.Count > 1 ? str : "") + Issue[i].Bay.ToString();
                             _Servers[j].Status = Issue[i].Status.ToString();
                             _Servers[j].IssueDescription = Issue[i].Description.ToString();
                             _Servers[j].Action = Issue[i].Action.ToString();
                             _Servers[j].EnclosureName = Issue[i].EnclosureName.ToString();
-                            _Servers[j].OA1firmware = Issue[i].OA1firmware.ToString();
+                            _Servers[j].OA1firmware = Issue[i].OA1firmware;
                             // The first non-empty iLO version is kept; later issues fill it only
                             // while it is still empty.
-                            if (string.IsNullOrEmpty(_Servers[j].ILOVersion)) _Servers[j].ILOVersion = Issue[i].ILOfirmwareversion.ToString();
+                            if (string.IsNullOrEmpty(_Servers[j].ILOVersion)) _Servers[j].ILOVersion = Issue[i].ILOfirmwareversion;
 
 
                             break;
@@ -432,10 +432,10 @@ namespace OVRAT_Project.Model
                 }
                 catch (Exception ee) { }
 
-                // Cuts the description before "at" for issues whose action is "green"; a
-                // description without "at" throws, because the index is -1.
-                if (Issue[i].Action.ToString().ToLower() == "green")
-                    Issue[i].Description = Issue[i].Description.Substring(0, Issue[i].Description.IndexOf("at"));
+                // Cuts the description before the word "at" for issues whose action is "green"; a
+                // description without it keeps its whole text.
+                if (Issue[i].Action.ToString().ToLower() == "green" && Issue[i].Description.Contains(" at "))
+                    Issue[i].Description = Issue[i].Description.Substring(0, Issue[i].Description.IndexOf(" at ") + 1);
 
 
 
@@ -447,7 +447,7 @@ namespace OVRAT_Project.Model
                         if (Issue[i].SerialNumber == _InterconnectList[j].SerialNumber)
                         {
                             found = true;
-                            _InterconnectList[j].MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                            _InterconnectList[j].MultiEnclosureBay = (MEDNames.Count > 1 ? str : "") + Issue[i].Bay.ToString();
                             _InterconnectList[j].EnclosureName = Issue[i].EnclosureName;
                             _InterconnectList[j].Status = Issue[i].Status.ToString();
                             _InterconnectList[j].IssueDescription = Issue[i].Description.ToString();
@@ -462,6 +462,7 @@ namespace OVRAT_Project.Model
                     tempServer = new Server();
                     tempServer.Bay = Issue[i].Bay;
                     tempServer.EnclosureName = Issue[i].EnclosureName;
+                    tempServer.SerialNumber = Issue[i].SerialNumber;
 
 
                     if (MEDNames.Count > 1)

@@ -74,13 +74,13 @@ namespace OVRAT_Project.Model
                 string Description = item2[1].Split(IssueObj5, System.StringSplitOptions.None)[1].ToString();
 
                 // A description with at least five comma-separated fields is a server issue:
-                // product, model, name, serial, and then the message text.
+                // product, model, name, serial, and then the message text, commas and all.
                 if (Description.Contains("," ))
                 {
                     var strProd= Description.Split(IssueObj4, System.StringSplitOptions.None);
                     if (strProd.Length >=5)
                     {
-                        Description=strProd[4];
+                        Description=string.Join(",", strProd, 4, strProd.Length - 4);
                         tempIssue.ProductName = strProd[0];
                         tempIssue.ModelName = strProd[1];
                         tempIssue.ServerName = strProd[2];
@@ -172,7 +172,7 @@ namespace OVRAT_Project.Model
 
                 // Only issues that carry Source and SourceType fields are added; shorter entries
                 // are parsed and then dropped.
-                if (item2.Length > 4)
+                if (item2.Length > 5)
                 {
                     string[] IssueObj8 = new string[] { "Source=" };
 

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using OVRAT_Project.Managers;
 using OVRAT_Project.Model;
 using OVRAT_Project.ViewModel;
@@ -47,6 +49,16 @@ namespace OVRAT_Project.Tests
             var current = enc.IssuesDetails.Single(d => d.SerialNumber == "CZ3004EEEE");
             Assert.Equal(StatusEnum.Passed, current.Status);
             Assert.Equal(new[] { "4", "1.30", "Off" }, new[] { current.Blade, current.ILOfirmwareversion, current.Power });
+            Assert.Equal("83% ready to migrate.", enc.Description);
+
+            // A G7 blade exactly at iLO 1.60 is below the minimum, in a comma-decimal culture too.
+            var g7 = new Enclosure { Issues = new List<Issue> { new Issue { SerialNumber = "CZ7", ModelName = "BL460c G7", SourceType = SourceTypeEnum.Server, Status = StatusEnum.Passed } }, oaEnclosure = new OAEnclosure() };
+            g7.oaEnclosure.Servers.Add(new Server { SerialNumber = "CZ7", ILOVersion = "1.60", Power = "On" });
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try { g7.CalculateIssueDetails(); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal(StatusEnum.Warning, g7.IssuesDetails.Single().Status);
 
             // One critical, no warning, five passed: right-padded, empty, left-padded.
             Assert.Equal(new[] { "1   ", "", "  5" }, enc.AssetData.Select(a => a.Label));
@@ -65,6 +77,10 @@ namespace OVRAT_Project.Tests
             Assert.Equal(new[] { "1", "3", "4" }, enc.Servers.Select(s => s.MultiEnclosureBay));
             Assert.Equal(new[] { "Warning", "in bay 1 has a second finding", "Look at it" }, new[] { enc.Servers[0].Status, enc.Servers[0].IssueDescription, enc.Servers[0].Action });
             Assert.Equal(new[] { "Passed", "None", "None", "1.30" }, new[] { enc.Servers[2].Status, enc.Servers[2].IssueDescription, enc.Servers[2].Action, enc.Servers[2].ILOVersion });
+
+            // Without OA data the second finding has no firmware to copy.
+            var withoutOA = Analyze(VCBackupTests.SingleEnclosure, false, second);
+            Assert.Equal(new[] { "Warning", null, null }, new[] { withoutOA.Servers[0].Status, withoutOA.Servers[0].OA1firmware, withoutOA.Servers[0].ILOVersion });
         }
 
         [Fact]
@@ -76,6 +92,15 @@ namespace OVRAT_Project.Tests
             Assert.Equal(new[] { "enc0:1", "enc1:2" }, enc.InterconnectList.Select(s => s.MultiEnclosureBay));
             Assert.Equal("HP VC Flex-10/10D Module ", enc.InterconnectList[0].IssueDescription);
             Assert.Equal("HP 1/10Gb VC-Enet Module at enc1:iobay2 is not a supported module", enc.InterconnectList[1].IssueDescription);
+
+            // Findings of one module merge by serial; a passed one without " at " keeps its whole text.
+            var failed = new Issue { SourceType = SourceTypeEnum.EnetModule, SerialNumber = "IC3333", Bay = 3, Status = StatusEnum.Critical, Action = "Replace it", Description = "Module at enc1:iobay3 is not supported", EnclosureName = "EncB" };
+            var fixedLater = new Issue { SourceType = SourceTypeEnum.EnetModule, SerialNumber = "IC3333", Bay = 3, Status = StatusEnum.Passed, Action = "Green", Description = "Module in iobay3 is supported", EnclosureName = "EncB" };
+            var flat = new Issue { SourceType = SourceTypeEnum.EnetModule, SerialNumber = "IC4444", Bay = 4, Status = StatusEnum.Passed, Action = "Green", Description = "Flatpack module is supported", EnclosureName = "EncB" };
+            var merged = Analyze(VCBackupTests.TwoEnclosures, false, failed, fixedLater, flat);
+            Assert.Equal(new[] { null, null, "IC3333", "IC4444" }, merged.InterconnectList.Select(s => s.SerialNumber));
+            Assert.Equal(new[] { "Passed", "Module in iobay3 is supported" }, new[] { merged.InterconnectList[2].Status, merged.InterconnectList[2].IssueDescription });
+            Assert.Equal("Flatpack module is supported", merged.InterconnectList[3].IssueDescription);
         }
 
         [Fact]

@@ -93,19 +93,21 @@ namespace OVRAT_Project.Tests
                         "@{Status=Green; Description=Flex at enc0:iobay3 is not a supported module; Action=Green; Type=Servers and IO modules; Source=Flex; SourceType=EnetModule}",
                         "@{Status=Warning; Description=No source here; Action=Fix; Type=Networks}",
                         "@{Status=Other; Description=Odd; Action=Look; Type=Unknown; Source=X; SourceType=FCModule}",
+                        "@{Status=Critical; Description=ProLiant BL460c G6,BL460c G6,srv-one,CZ1,in bay 1 is not supported, replace it, then assess again; Action=Replace; Type=Servers and IO modules; Source=BL460c G6; SourceType=Server}",
                     } },
             };
 
             var enc = MapPSToEnclosure.MapPSObjectToMainObject(table);
 
             Assert.Equal(StatusEnum.Warning, enc.Status);
-            Assert.Equal(2, enc.Issues.Count);
+            Assert.Equal(3, enc.Issues.Count);
             Assert.Equal(StatusEnum.Passed, enc.Issues[0].Status);
             Assert.Equal(3, enc.Issues[0].Bay);
             Assert.Equal(SourceTypeEnum.EnetModule, enc.Issues[0].SourceType);
             Assert.Equal(StatusEnum.None, enc.Issues[1].Status);
             Assert.Equal(CategoryTypeEnum.None, enc.Issues[1].Type);
             Assert.Equal(SourceTypeEnum.FCModule, enc.Issues[1].SourceType);
+            Assert.Equal(new object[] { 1, "CZ1", "in bay 1 is not supported, replace it, then assess again" }, new object[] { enc.Issues[2].Bay, enc.Issues[2].SerialNumber, enc.Issues[2].Description });
         }
     }
 }
