@@ -113,12 +113,13 @@ namespace OVRAT_Project.Managers
                                     }
                                     break;
                                 case LineState.ServerName:
-                                    // Every line until "Totals" is treated as a server row.
+                                    // Every line until "Totals" is treated as a server row; blank
+                                    // lines are skipped.
                                     if (line.StartsWith("Totals"))
                                     {
                                         lineState = LineState.FindFRU;
                                     }
-                                    else
+                                    else if (!string.IsNullOrWhiteSpace(line))
                                     {
                                         var serverValues = ParseServerLine(line, serverColumnSize);
                                         Server server = GetServer(serverValues);

@@ -1,3 +1,4 @@
+using OVRAT_Project.Helpers;
 using OVRAT_Project.Model;
 using System;
 using System.Collections.Generic;
@@ -32,9 +33,9 @@ namespace OVRAT_Project.Managers
 
         /// <summary>
         /// Splits the file into sections, each starting at a line that begins with "&gt;SHOW ". A
-        /// section's text is handed to its handler only when the next header is reached. Handlers
-        /// run in file order, so the SERVER INFO ALL handler sees only the servers already added by
-        /// a SERVER NAMES section that came earlier in the file.
+        /// section's text is handed to its handler when the next header, or the end of the file, is
+        /// reached. Handlers run in file order, so the SERVER INFO ALL handler sees only the
+        /// servers already added by a SERVER NAMES section that came earlier in the file.
         /// </summary>
         public OAEnclosure Process(string file)
         {
@@ -61,15 +62,17 @@ namespace OVRAT_Project.Managers
                         {
                             if (Handlers.ContainsKey(currentSection))
                             {
-                                // If a handler throws, it stops at that point and parsing moves on
-                                // to the next section. Whatever it had already written to result
-                                // stays there, so the record can be partly filled.
+                                // If a handler throws, the exception is logged, it stops at that
+                                // point and parsing moves on to the next section. Whatever it had
+                                // already written to result stays there, so the record can be
+                                // partly filled.
                                 try
                                 {
                                     Handlers[currentSection](section.ToString());
                                 }
-                                catch (Exception)
+                                catch (Exception ex)
                                 {
+                                    LoggingHelper.LogException(ex, "");
                                 }
                             }
                         }
@@ -80,6 +83,18 @@ namespace OVRAT_Project.Managers
                     // The header line itself is kept as the first line of the new section.
                     // Handlers that skip to the first blank line step over it.
                     section.AppendLine(line);
+                }
+                // The last section has no header after it, so it is handed on here.
+                if (Handlers.ContainsKey(currentSection))
+                {
+                    try
+                    {
+                        Handlers[currentSection](section.ToString());
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggingHelper.LogException(ex, "");
+                    }
                 }
             }
             return result;
@@ -146,10 +161,14 @@ namespace OVRAT_Project.Managers
                 while ((line = reader.ReadLine()) != null)
                 {
                     // The table ends at the "Totals" line. Without one, every later line in the
-                    // section is parsed as a server row.
+                    // section is parsed as a server row. Blank lines are skipped.
                     if (line.StartsWith("Totals"))
                     {
                         break;
+                    }
+                    if (string.IsNullOrWhiteSpace(line))
+                    {
+                        continue;
                     }
                     serverValues = ParseServerLine(line, serverColumnSize);
                     server = GetServer(serverValues);

@@ -111,13 +111,13 @@ namespace OVRAT_Project.Managers
         }
 
         /// <summary>
-        /// Every block made here starts in ZapfDingbats at size 7. Callers change only what they
+        /// Every block made here starts in Helvetica at size 7. Callers change only what they
         /// need, such as size and alignment.
         /// </summary>
         private static Block CreateBlock(RadFixedDocumentEditor editor)
         {
             Block block = new Block();
-            block.TextProperties.Font = FontsRepository.ZapfDingbats;
+            block.TextProperties.Font = FontsRepository.Helvetica;
             block.TextProperties.FontSize = 7;
             return block;
         }
@@ -202,6 +202,9 @@ namespace OVRAT_Project.Managers
             blockAction.TextProperties.FontSize = 7;
             blockAction.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             blockAction.InsertText(issue.Action.ToString());
+
+            foreach (TableCell cell in issueRow.Cells)
+                cell.Background = rowColor;
         }
 
         private void DrawTableReportContent(RadFixedDocumentEditor editor, List<IssuesDetails> issues, int enclosureIndex)
@@ -214,22 +217,22 @@ namespace OVRAT_Project.Managers
 
             Telerik.Windows.Documents.Fixed.Model.Editing.Tables.Table table = new Telerik.Windows.Documents.Fixed.Model.Editing.Tables.Table();
             table.Borders = new TableBorders(border);
-            // Fixed column widths make the header widths binding for every row. Here they total 70
-            // + 300 + 200 + 160 + 100 + 350 = 1180.
+            // Fixed column widths make the header widths binding for every row. Here they total 35
+            // + 150 + 100 + 80 + 55 + 180 = 600, which fits between the page margins.
             table.LayoutType = TableLayoutType.FixedColumnWidths;
 
             table.DefaultCellProperties.Borders = new TableCellBorders(border, border, border, border);
             table.DefaultCellProperties.Padding = new Thickness(2);
 
             TableRow headersRow = table.Rows.AddTableRow();
-            // The blank title keeps the status icon column's header cell from being empty. Its 70
+            // The blank title keeps the status icon column's header cell from being empty. Its 35
             // width leaves room for the 20 by 20 icon plus the 2-unit padding.
-            AddColumn(headersRow, headerColor, "        ", 70);
-            AddColumn(headersRow, headerColor, "Description", 300);
-            AddColumn(headersRow, headerColor, "Prod Name", 200);
-            AddColumn(headersRow, headerColor, "Serial", 160);
-            AddColumn(headersRow, headerColor, "Blade", 100);
-            AddColumn(headersRow, headerColor, "Action", 350);
+            AddColumn(headersRow, headerColor, "        ", 35);
+            AddColumn(headersRow, headerColor, "Description", 150);
+            AddColumn(headersRow, headerColor, "Prod Name", 100);
+            AddColumn(headersRow, headerColor, "Serial", 80);
+            AddColumn(headersRow, headerColor, "Blade", 55);
+            AddColumn(headersRow, headerColor, "Action", 180);
   
             // Rows follow the list order, one per issue. An empty list produces a table with only
             // its header row.
@@ -323,6 +326,9 @@ namespace OVRAT_Project.Managers
                 blockAction.InsertText(server.Action.ToString());
             else
                 blockAction.InsertText("");
+
+            foreach (TableCell cell in ServerRow.Cells)
+                cell.Background = rowColor;
         }
 
         private void DrawServerTableReportContent(RadFixedDocumentEditor editor, List<Server> Servers, int enclosureIndex)
@@ -333,20 +339,20 @@ namespace OVRAT_Project.Managers
             Telerik.Windows.Documents.Fixed.Model.Editing.Border border = new Telerik.Windows.Documents.Fixed.Model.Editing.Border(1, BorderStyle.OuterRaised, borderColor);
             Telerik.Windows.Documents.Fixed.Model.Editing.Tables.Table table = new Telerik.Windows.Documents.Fixed.Model.Editing.Tables.Table();
             table.Borders = new TableBorders(border);
-            // The server columns total 70 + 100 + 250 + 160 + 200 + 470 + 450 = 1700.
+            // The server columns total 35 + 35 + 85 + 60 + 65 + 165 + 155 = 600.
             table.LayoutType = TableLayoutType.FixedColumnWidths;
 
             table.DefaultCellProperties.Borders = new TableCellBorders(border, border, border, border);
             table.DefaultCellProperties.Padding = new Thickness(2);
 
             TableRow headersRow = table.Rows.AddTableRow();
-            AddColumn(headersRow, headerColor, "        ", 70);
-            AddColumn(headersRow, headerColor, "Bay", 100);
-            AddColumn(headersRow, headerColor, "Product Name", 250);
-            AddColumn(headersRow, headerColor, "Serial", 160);
-            AddColumn(headersRow, headerColor, "ILO Firmware", 200);
-            AddColumn(headersRow, headerColor, "Description", 470);
-            AddColumn(headersRow, headerColor, "Action", 450);
+            AddColumn(headersRow, headerColor, "        ", 35);
+            AddColumn(headersRow, headerColor, "Bay", 35);
+            AddColumn(headersRow, headerColor, "Product Name", 85);
+            AddColumn(headersRow, headerColor, "Serial", 60);
+            AddColumn(headersRow, headerColor, "ILO Firmware", 65);
+            AddColumn(headersRow, headerColor, "Description", 165);
+            AddColumn(headersRow, headerColor, "Action", 155);
 
             for (int i = 0; i < Servers.Count; i++)
             {
@@ -406,6 +412,9 @@ namespace OVRAT_Project.Managers
                 blockAction.InsertText(server.Action.ToString());
             else
                 blockAction.InsertText("");
+
+            foreach (TableCell cell in ServerRow.Cells)
+                cell.Background = rowColor;
         }
 
         private void DrawInterconnectTableReportContent(RadFixedDocumentEditor editor, List<Server> Interconnects, int enclosureIndex)
@@ -418,7 +427,7 @@ namespace OVRAT_Project.Managers
 
             Telerik.Windows.Documents.Fixed.Model.Editing.Tables.Table table = new Telerik.Windows.Documents.Fixed.Model.Editing.Tables.Table();
             table.Borders = new TableBorders(border);
-            // The interconnect columns total 70 + 100 + 600 + 650 = 1420. The wide description and
+            // The interconnect columns total 35 + 35 + 255 + 275 = 600. The wide description and
             // action columns take the space of the product, serial and firmware columns that
             // interconnect rows leave out.
             table.LayoutType = TableLayoutType.FixedColumnWidths;
@@ -427,10 +436,10 @@ namespace OVRAT_Project.Managers
             table.DefaultCellProperties.Padding = new Thickness(2);
 
             TableRow headersRow = table.Rows.AddTableRow();
-            AddColumn(headersRow, headerColor, "        ", 70);
-            AddColumn(headersRow, headerColor, "Bay", 100);
-            AddColumn(headersRow, headerColor, "Description", 600);
-            AddColumn(headersRow, headerColor, "Action", 650);
+            AddColumn(headersRow, headerColor, "        ", 35);
+            AddColumn(headersRow, headerColor, "Bay", 35);
+            AddColumn(headersRow, headerColor, "Description", 255);
+            AddColumn(headersRow, headerColor, "Action", 275);
 
             // Every interconnect is listed, including those with an empty status. The status
             // filter applies only to the height estimate in CreateDocument.

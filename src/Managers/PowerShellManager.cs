@@ -78,10 +78,17 @@ namespace OVRAT_Project.Managers
 
             pipeline.Commands.Add(commandScript);
 
-            // Invoke throws on a terminating script error, which leaves the runspace open and the
-            // work folder uncleaned.
-            System.Collections.ObjectModel.Collection<PSObject> results = pipeline.Invoke();
-            rspace.Close();
+            // Invoke throws on a terminating script error; the runspace is closed all the same, and
+            // the work folder is left uncleaned.
+            System.Collections.ObjectModel.Collection<PSObject> results;
+            try
+            {
+                results = pipeline.Invoke();
+            }
+            finally
+            {
+                rspace.Close();
+            }
             // Only the last pipeline object is used and it must be a Hashtable; no output throws
             // InvalidOperationException and another type throws InvalidCastException.
             Enclosure encl = MapPSToEnclosure.MapPSObjectToMainObject((Hashtable)results.Last().BaseObject);
@@ -101,48 +108,51 @@ namespace OVRAT_Project.Managers
         private void DeGzip(string inFile, string outFile)
         {
             //Opening the passed file and storing it in FileStream object.
-            FileStream compressedFileStream = new FileStream(inFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+            using (FileStream compressedFileStream = new FileStream(inFile, FileMode.Open, FileAccess.Read, FileShare.Read))
 
             //Opening a new FileStream to write the uncompressed data from the old file to the newone.
-            FileStream uncompressedFileStream =
-             new FileStream(outFile, FileMode.Create, FileAccess.Write, FileShare.Read);
+            using (FileStream uncompressedFileStream =
+             new FileStream(outFile, FileMode.Create, FileAccess.Write, FileShare.Read))
 
             //.NET Framework ships with System.IO.Compression namespace, which contains the classes 
             //that we need to compress and decompress a file.
-            GZipStream uncompressingStream =
-             new GZipStream(compressedFileStream, CompressionMode.Decompress);
-
-            //Read 1024 bytes from the GZIPSteam that contains the data that needs to be decompressed and 
-            //Write 1024 bytes that contains the uncompressed data to the FileStream and repeat this process 
-            //untill all the data is decompressed and stored into the file. We need to check for the count 
-            //of the bytes untill we read all of bytes in the GZipStream.
-            const int blocksize = 1024;
-            byte[] buffer = new byte[blocksize];
-            while (true)
+            using (GZipStream uncompressingStream =
+             new GZipStream(compressedFileStream, CompressionMode.Decompress))
             {
-                // Reads up to the buffer length; a return of 0 means the gzip data is exhausted.
-                int len = uncompressingStream.Read(buffer, 0, 1024);
-                if (len == 0)
+                //Read 1024 bytes from the GZIPSteam that contains the data that needs to be decompressed and 
+                //Write 1024 bytes that contains the uncompressed data to the FileStream and repeat this process 
+                //untill all the data is decompressed and stored into the file. We need to check for the count 
+                //of the bytes untill we read all of bytes in the GZipStream.
+                const int blocksize = 1024;
+                byte[] buffer = new byte[blocksize];
+                while (true)
                 {
-                    //reached end of stream.
-                    break;
+                    // Reads up to the buffer length; a return of 0 means the gzip data is exhausted.
+                    int len = uncompressingStream.Read(buffer, 0, 1024);
+                    if (len == 0)
+                    {
+                        //reached end of stream.
+                        break;
+                    }
+                    //writing into the file 
+                    uncompressedFileStream.Write(buffer, 0, len);
                 }
-                //writing into the file 
-                uncompressedFileStream.Write(buffer, 0, len);
-            }
 
-            // Streams are closed in reverse order of opening; an exception earlier leaves them
-            // open.
-            uncompressingStream.Close();
-            uncompressedFileStream.Close();
-            compressedFileStream.Close();
+                // Streams are closed in reverse order of opening; the using blocks close them on an
+                // exception too.
+                uncompressingStream.Close();
+                uncompressedFileStream.Close();
+                compressedFileStream.Close();
+            }
         }
 
         private void ExtractTar(string tarFileName, string destFolder)
         {
-            Stream inStream = System.IO.File.OpenRead(tarFileName);
-            ExtractTarEntries(inStream, destFolder);
-            inStream.Close();
+            using (Stream inStream = System.IO.File.OpenRead(tarFileName))
+            {
+                ExtractTarEntries(inStream, destFolder);
+                inStream.Close();
+            }
         }
 
         /// <summary>
@@ -150,13 +160,14 @@ namespace OVRAT_Project.Managers
         /// </summary>
         private void ExtractTGZ(string gzArchiveName, string destFolder)
         {
-            Stream inStream = System.IO.File.OpenRead(gzArchiveName);
-            Stream gzipStream = new GZipInputStream(inStream);
+            using (Stream inStream = System.IO.File.OpenRead(gzArchiveName))
+            using (Stream gzipStream = new GZipInputStream(inStream))
+            {
+                ExtractTarEntries(gzipStream, destFolder);
 
-            ExtractTarEntries(gzipStream, destFolder);
-
-            gzipStream.Close();
-            inStream.Close();
+                gzipStream.Close();
+                inStream.Close();
+            }
         }
 
         private void ExtractTarEntries(Stream tarStream, string destFolder)

@@ -80,7 +80,7 @@ namespace Telerik.Windows.Documents.Fixed.Model.Fonts
 
     public static class FontsRepository
     {
-        public static readonly FontBase ZapfDingbats = new FontBase();
+        public static readonly FontBase Helvetica = new FontBase();
     }
 }
 
@@ -206,11 +206,13 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
         public TableCellCollection Cells { get; private set; }
     }
 
-    public class TableCellCollection
+    public class TableCellCollection : System.Collections.Generic.List<TableCell>
     {
         public TableCell AddTableCell()
         {
-            return new TableCell();
+            var cell = new TableCell();
+            Add(cell);
+            return cell;
         }
     }
 

@@ -45,5 +45,21 @@ namespace OVRAT_Project.Tests
             Assert.Equal("4.85 Apr 13 2019", oa.OAVersion);
             Assert.Equal(3, oa.Interconnects.Count);
         }
+
+        [Fact]
+        public void BlankRowsAndTheLastSectionAreReadRight()
+        {
+            var path = Path.GetTempFileName();
+            var text = File.ReadAllText(DumpPath).Replace("\nTotals", "\n\nTotals");
+            File.WriteAllText(path, text.Substring(0, text.IndexOf(">SHOW LANGUAGES")));
+
+            var oa = new OAFileParser().Process(path);
+
+            Assert.Equal(new[] { 1, 2, 3, 4 }, oa.Servers.Select(s => s.Bay));
+            Assert.Equal(new[] { 1, 2, 3 }, oa.Interconnects.Select(i => i.Bay));
+
+            File.WriteAllText(path, "console\n" + text);
+            Assert.Equal(new[] { 1, 2, 3, 4 }, new OAFileManager().Process(path).Servers.Select(s => s.Bay));
+        }
     }
 }
