@@ -34,9 +34,9 @@ namespace OVRAT_Project.Helpers
         {
             # region Process Exception
             string message = string.Empty;
-            // Parts are joined without padding or separators, so 2 May at 03:04:05.006 gives
-            // "2025234056", and different times can give the same ID.
-            string TicketID = DateTime.Today.Year.ToString() + DateTime.Today.Month.ToString() + DateTime.Today.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
+            // One reading of the clock, every part padded, so 2 May 2025 at 03:04:05.006 gives
+            // "20250502030405006".
+            string TicketID = DateTime.Now.ToString("yyyyMMddHHmmssfff", System.Globalization.CultureInfo.InvariantCulture);
             message = string.Format(OVRAT_Project.Properties.Resources.ErrorMessage_GeneralError, TicketID);
             // The same ticket ID goes into the log entry, so a user's reported number can be
             // matched to that entry.

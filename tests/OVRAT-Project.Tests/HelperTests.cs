@@ -35,6 +35,8 @@ namespace OVRAT_Project.Tests
         [InlineData("abxyc", "ab*c", true)]
         [InlineData("abxy", "ab*c", false)]
         [InlineData("abcdef", "abc*", true)]
+        [InlineData("abc", "abc*", true)]
+        [InlineData("x1y", "*#y", true)]
         [InlineData("bat", "[bc]at", true)]
         [InlineData("rat", "[bc]at", false)]
         [InlineData("dat", "[a-e]at", true)]

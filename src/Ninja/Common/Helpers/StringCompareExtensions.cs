@@ -13,9 +13,9 @@ namespace Ninja.Common.Helpers
             int si = 0;
             for (int pi = 0; pi < pattern.Length; )
             {
-                // A pattern longer than the input fails here, so a trailing "*" never matches an
-                // empty remainder.
-                if (si >= s.Length)
+                // A pattern longer than the input fails here, but a "*" still matches an empty
+                // remainder.
+                if (si >= s.Length && pattern[pi] != '*')
                     return false;
 
                 char pc = pattern[pi++];
@@ -51,16 +51,13 @@ namespace Ninja.Common.Helpers
                 {
                     if (pi < pattern.Length)
                     {
-                        char nextPC = pattern[pi];
+                        // '*' takes the shortest run after which the rest of the pattern, wildcards
+                        // included, matches the rest of the input.
+                        for (int ni = si; ni <= s.Length; ni++)
+                            if (s.Substring(ni).IsLike(pattern.Substring(pi)))
+                                return true;
 
-                        // '*' jumps to the first occurrence of the next pattern character, with no
-                        // backtracking; "a*b*c" fails on "abxbc"-like inputs that need a later
-                        // match.
-                        int ni = s.IndexOf(nextPC, si);
-                        if (ni < 0)
-                            return false;
-
-                        si = ni;
+                        return false;
                     }
                     else
                     {
