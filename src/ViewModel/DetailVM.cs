@@ -199,7 +199,8 @@ namespace OVRAT_Project.ViewModel
             Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
             dialog.Filter = string.Format("{0} files|*.{1}", "Pdf", "pdf");
 
-            if (dialog.ShowDialog() == true)
+            // The dialog is shown on the UI thread; the report is then written on this pool thread.
+            if (Application.Current.Dispatcher.Invoke(() => dialog.ShowDialog()) == true)
             {
                 using (System.IO.Stream stream = dialog.OpenFile())
                 {
@@ -217,7 +218,8 @@ namespace OVRAT_Project.ViewModel
             Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
             dialog.Filter = string.Format("{0} files|*.{1}", "Xls", "xls");
 
-            if (dialog.ShowDialog() == true)
+            // The dialog is shown on the UI thread; the report is then written on this pool thread.
+            if (Application.Current.Dispatcher.Invoke(() => dialog.ShowDialog()) == true)
             {
                 using (System.IO.Stream stream = dialog.OpenFile())
                 {

@@ -133,6 +133,7 @@ namespace OVRAT_Project.ViewModel
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 ExceptionHelper.HandleException(ex);
             }
         }
@@ -201,7 +202,8 @@ namespace OVRAT_Project.ViewModel
             // This produces the filter "Pdf files|*.pdf".
             sfd.Filter = String.Format("{0} files|*.{1}", "Pdf", "pdf");
 
-            if (sfd.ShowDialog() == true)
+            // The dialog is shown on the UI thread; the report is then written on this pool thread.
+            if (System.Windows.Application.Current.Dispatcher.Invoke(() => sfd.ShowDialog()) == true)
             {
                 // OpenFile creates or overwrites the chosen file. The using block closes the
                 // stream even if generation throws. Nothing is written if the dialog is cancelled.
@@ -218,7 +220,8 @@ namespace OVRAT_Project.ViewModel
             var sfd = new Microsoft.Win32.SaveFileDialog();
             // This produces the filter "Xls files|*.xls".
             sfd.Filter = String.Format("{0} files|*.{1}", "Xls", "xls");
-            if (sfd.ShowDialog() == true)
+            // The dialog is shown on the UI thread; the report is then written on this pool thread.
+            if (System.Windows.Application.Current.Dispatcher.Invoke(() => sfd.ShowDialog()) == true)
             {
                 // OpenFile creates or overwrites the chosen file. The using block closes the
                 // stream even if generation throws.
@@ -323,6 +326,7 @@ namespace OVRAT_Project.ViewModel
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 ExceptionHelper.HandleException(ex);
             }
         }
@@ -419,7 +423,7 @@ namespace OVRAT_Project.ViewModel
             // This is called only after all the counts are assigned, so it sees this category's
             // final numbers.
             category.CalculateAssetData();
-            category.Description = Math.Round(category.Passed + category.Warning, 2).ToString() + "% Ready to Migrate";
+            category.Description = (category.Itemscount == 0 ? 100 : Math.Round((category.Passed + category.Warning) * 100 / category.Itemscount)).ToString() + "% Ready to Migrate";
             category.CategoryServiceDescription = category.Warning.ToString() + " Warning \n\r" + category.Critical.ToString() + " Critical ";
             category.enclosure = _SelectedEnclosure;
             _CategoryList.Add(category);
@@ -434,7 +438,7 @@ namespace OVRAT_Project.ViewModel
 
             category.Itemscount = (from p in _SelectedEnclosure.Issues where p.Type == CategoryTypeEnum.Networks select p).Count();
             category.CalculateAssetData();
-            category.Description = Math.Round(category.Passed + category.Warning, 2).ToString() + "% Ready to Migrate";
+            category.Description = (category.Itemscount == 0 ? 100 : Math.Round((category.Passed + category.Warning) * 100 / category.Itemscount)).ToString() + "% Ready to Migrate";
 
             category.CategoryServiceDescription = category.Warning.ToString() + " Warning \n\r" + category.Critical.ToString() + " Critical ";
             category.enclosure = _SelectedEnclosure;
@@ -452,8 +456,9 @@ namespace OVRAT_Project.ViewModel
 
             category.Description = (Math.Round((
                         category.Passed + category.Warning) / category.Itemscount, 2) * 100).ToString() + "% Ready to Migrate";
-            category.Description = Math.Round(category.Passed + category.Warning, 2).ToString() + "% Ready to Migrate";
+            category.Description = (category.Itemscount == 0 ? 100 : Math.Round((category.Passed + category.Warning) * 100 / category.Itemscount)).ToString() + "% Ready to Migrate";
 
+            category.CategoryServiceDescription = category.Warning.ToString() + " Warning \n\r" + category.Critical.ToString() + " Critical ";
             category.enclosure = _SelectedEnclosure;
             _CategoryList.Add(category);
 
@@ -466,7 +471,7 @@ namespace OVRAT_Project.ViewModel
             category.Passed = (from p in _SelectedEnclosure.Issues where p.Status == StatusEnum.Passed && p.Type == CategoryTypeEnum.ServersAndIOModules select p).Count();
             category.Itemscount = (from p in _SelectedEnclosure.Issues where p.Type == CategoryTypeEnum.ServersAndIOModules select p).Count();
             category.CalculateAssetData();
-            category.Description = Math.Round(category.Passed + category.Warning, 2).ToString() + "% Ready to Migrate";
+            category.Description = (category.Itemscount == 0 ? 100 : Math.Round((category.Passed + category.Warning) * 100 / category.Itemscount)).ToString() + "% Ready to Migrate";
 
             category.CategoryServiceDescription = category.Warning.ToString() + " Warning \n\r" + category.Critical.ToString() + " Critical ";
             category.enclosure = _SelectedEnclosure;
@@ -477,7 +482,8 @@ namespace OVRAT_Project.ViewModel
             var sfd = new Microsoft.Win32.SaveFileDialog();
             sfd.Filter = String.Format("{0} files|*.{1}", "Pdf", "pdf");
 
-            if (sfd.ShowDialog() == true)
+            // The dialog is shown on the UI thread; the report is then written on this pool thread.
+            if (System.Windows.Application.Current.Dispatcher.Invoke(() => sfd.ShowDialog()) == true)
             {
                 // OpenFile creates or overwrites the chosen file. The using block closes the
                 // stream even if generation throws.

@@ -320,36 +320,45 @@ namespace OVRAT_Project.ViewModel
         public ICommand LoginCommand { get; private set; }
         /// <summary>
         /// obj must be an array holding the user name TextBox at index 0 and the PasswordBox at
-        /// index 1; any other shape throws, and there is no catch here, so IsBusy would stay true.
+        /// index 1; any other shape throws, and like any other failure here, such as an address
+        /// that is no URI, the catch reports it and clears IsBusy.
         /// </summary>
         private async void OnLogin(object obj)
         {
-            IsBusy = true;
-
-            var _obj = (System.Array)obj;
-            /// <summary>Login into the system.</summary>
-            ServiceWrapper.ServiceWrapper wrapper = new ServiceWrapper.ServiceWrapper();
-                        
-            _Session = await wrapper.Login(ServerIP,
-                ((System.Windows.Controls.TextBox)_obj.GetValue(0)).Text,
-                ((System.Windows.Controls.PasswordBox)_obj.GetValue(1)).Password);
-
-            // A null session and a session with an empty sessionID are reported as separate
-            // errors; only a non-empty sessionID swaps the prompt for the full credentials form.
-            if (_Session != null)
+            try
             {
-                if (!string.IsNullOrEmpty(_Session.sessionID))
+                IsBusy = true;
+
+                var _obj = (System.Array)obj;
+                /// <summary>Login into the system.</summary>
+                ServiceWrapper.ServiceWrapper wrapper = new ServiceWrapper.ServiceWrapper();
+                        
+                _Session = await wrapper.Login(ServerIP,
+                    ((System.Windows.Controls.TextBox)_obj.GetValue(0)).Text,
+                    ((System.Windows.Controls.PasswordBox)_obj.GetValue(1)).Password);
+
+                // A null session and a session with an empty sessionID are reported as separate
+                // errors; only a non-empty sessionID swaps the prompt for the full credentials form.
+                if (_Session != null)
                 {
-                    ShowFullCredentials = true;
-                    ShowLoginPrompt = false;
+                    if (!string.IsNullOrEmpty(_Session.sessionID))
+                    {
+                        ShowFullCredentials = true;
+                        ShowLoginPrompt = false;
+                    }
+                    else
+                        ExceptionHelper.HandleError("Invalid Session Token");
                 }
                 else
-                    ExceptionHelper.HandleError("Invalid Session Token");
-            }
-            else
-                ExceptionHelper.HandleError("Invalid Username or password, or the Credentials not matched eith your address.");
+                    ExceptionHelper.HandleError("Invalid Username or password, or the Credentials not matched eith your address.");
 
-            IsBusy = false;
+                IsBusy = false;
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                ExceptionHelper.HandleException(ex);
+            }
         }
 
         private bool CanLogin(object obj)
@@ -384,6 +393,8 @@ namespace OVRAT_Project.ViewModel
             {
 
                 IsBusy = true;
+                // Only this login's result may open the service window.
+                isServiceProcess = false;
 
                 var _obj = (System.Array)obj;
 
@@ -430,8 +441,7 @@ namespace OVRAT_Project.ViewModel
                     }
                 }
 
-                // IsBusy is reset here only on the normal path; an exception jumps to the catch
-                // and leaves IsBusy true.
+                // IsBusy is reset here on the normal path, and in the catch on an exception.
                 IsBusy = false;
 
                 /// <summary>Navigate to REBALANCE INTERFACE.</summary>
@@ -446,6 +456,7 @@ namespace OVRAT_Project.ViewModel
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 ExceptionHelper.HandleException(ex);
             }
 
