@@ -54,37 +54,37 @@ namespace OVRAT_Project.Model
            
             enc.Issues = new List<Issue>();
             Issue tempIssue;
-            object[] ObjArray = (object[])BaseObject["Issues"];
-            foreach (var item in ObjArray)
+            object[] issueObjects = (object[])BaseObject["Issues"];
+            foreach (var item in issueObjects)
             {
                 tempIssue = new Issue();
-                string[] IssueObj1 = new string[] { "Status=" };
+                string[] statusKey = new string[] { "Status=" };
                 // Each issue is a formatted string; everything after "Status=" is split on ";"
                 // into status, description, action, type, source and source type, in that order.
-                string Severity = item.ToString().Split(IssueObj1, System.StringSplitOptions.None)[1].ToString();
+                string issueText = item.ToString().Split(statusKey, System.StringSplitOptions.None)[1];
 
-                string[] IssueObj3 = new string[] { ";" };
-                string[] IssueObj4 = new string[] { "," };
-                string Status = Severity.Split(IssueObj3, System.StringSplitOptions.None)[0].ToString();
-                string[] item2 = Severity.Split(IssueObj3, System.StringSplitOptions.None);
+                string[] fieldSeparator = new string[] { ";" };
+                string[] commaSeparator = new string[] { "," };
+                string Status = issueText.Split(fieldSeparator, System.StringSplitOptions.None)[0];
+                string[] fields = issueText.Split(fieldSeparator, System.StringSplitOptions.None);
 
 
                 //Description. We can get the Slot and device from here
-                string[] IssueObj5 = new string[] { "Description=" };
-                string Description = item2[1].Split(IssueObj5, System.StringSplitOptions.None)[1].ToString();
+                string[] descriptionKey = new string[] { "Description=" };
+                string Description = fields[1].Split(descriptionKey, System.StringSplitOptions.None)[1];
 
                 // A description with at least five comma-separated fields is a server issue:
                 // product, model, name, serial, and then the message text, commas and all.
                 if (Description.Contains("," ))
                 {
-                    var strProd= Description.Split(IssueObj4, System.StringSplitOptions.None);
-                    if (strProd.Length >=5)
+                    var descriptionParts= Description.Split(commaSeparator, System.StringSplitOptions.None);
+                    if (descriptionParts.Length >=5)
                     {
-                        Description=string.Join(",", strProd, 4, strProd.Length - 4);
-                        tempIssue.ProductName = strProd[0];
-                        tempIssue.ModelName = strProd[1];
-                        tempIssue.ServerName = strProd[2];
-                        tempIssue.SerialNumber = strProd[3].Trim();
+                        Description=string.Join(",", descriptionParts, 4, descriptionParts.Length - 4);
+                        tempIssue.ProductName = descriptionParts[0];
+                        tempIssue.ModelName = descriptionParts[1];
+                        tempIssue.ServerName = descriptionParts[2];
+                        tempIssue.SerialNumber = descriptionParts[3].Trim();
                         tempIssue.SourceType = SourceTypeEnum.Server;
                         string tempStr = "";
                         // With "enc", the bay is the two characters after the first ":"; without
@@ -101,11 +101,11 @@ namespace OVRAT_Project.Model
                         
                 }
 
-                string[] IssueObj6 = new string[] { "Action=" };
-                string Action = item2[2].Split(IssueObj6, System.StringSplitOptions.None)[1].ToString();
+                string[] actionKey = new string[] { "Action=" };
+                string Action = fields[2].Split(actionKey, System.StringSplitOptions.None)[1];
 
-                string[] IssueObj7 = new string[] { "Type=" };
-                string Type = item2[3].Split(IssueObj7, System.StringSplitOptions.None)[1].ToString();
+                string[] typeKey = new string[] { "Type=" };
+                string Type = fields[3].Split(typeKey, System.StringSplitOptions.None)[1];
 
 
                 if (Description.Contains("iobay"))
@@ -113,13 +113,12 @@ namespace OVRAT_Project.Model
                     try
                     {
                         tempIssue.SourceType = SourceTypeEnum.EnetModule;
-                        // Takes the five characters after "iobay"; if they don't parse, the
+                        // Takes the two characters after "iobay"; if they don't parse, the
                         // exception leaves SourceType as EnetModule and Bay unset.
                         string tempStr = Description.Substring(Description.IndexOf("iobay"), 7).Replace("iobay", "").Trim();
-                        tempIssue.SourceType = SourceTypeEnum.EnetModule;
                         tempIssue.Bay = System.Int32.Parse(tempStr);
                     }
-                    catch (System.Exception ee) { }
+                    catch (System.Exception) { }
                 }
 
 
@@ -172,25 +171,24 @@ namespace OVRAT_Project.Model
 
                 // Only issues that carry Source and SourceType fields are added; shorter entries
                 // are parsed and then dropped.
-                if (item2.Length > 5)
+                if (fields.Length > 5)
                 {
-                    string[] IssueObj8 = new string[] { "Source=" };
+                    string[] sourceKey = new string[] { "Source=" };
 
-                    string tempSource = item2[4].Split(IssueObj8, System.StringSplitOptions.None)[1].ToString();
-                    tempIssue.Source = tempSource;
+                    tempIssue.Source = fields[4].Split(sourceKey, System.StringSplitOptions.None)[1];
 
-                    string[] IssueObj9 = new string[] { "SourceType=" };
+                    string[] sourceTypeKey = new string[] { "SourceType=" };
 
-                    string sourceType = item2[5].Split(IssueObj9, System.StringSplitOptions.None)[1].ToString();
+                    string sourceType = fields[5].Split(sourceTypeKey, System.StringSplitOptions.None)[1];
 
 
-                    string[] IssueObj10 = new string[] { "}" };
+                    string[] closingBrace = new string[] { "}" };
 
-                    string sourceType2 = sourceType.Split(IssueObj10, System.StringSplitOptions.None)[0].ToString();
+                    string sourceTypeName = sourceType.Split(closingBrace, System.StringSplitOptions.None)[0];
 
                     // An explicit source type here overrides the type guessed from the description
                     // above.
-                    switch (sourceType2)
+                    switch (sourceTypeName)
                     {
                         case "EnetModule":
                             tempIssue.SourceType = SourceTypeEnum.EnetModule;
