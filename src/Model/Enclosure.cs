@@ -62,12 +62,9 @@ namespace OVRAT_Project.Model
 
 
 
-          #region "NEW PROPERTIES ADDED"
                     public OAEnclosure oaEnclosure { get; set; }
 
        public string SerialNumber { get; set; }
-
-       #endregion
 
 
 
@@ -80,11 +77,9 @@ namespace OVRAT_Project.Model
         public double Passed { get { return (Issues.Where(p=>p.Status ==StatusEnum.Passed)).Count(); } }
 
         public double CriticalService { get {
-                float v =(Issues.Where(p=>p.Status ==StatusEnum.Critical)).Count();
-                return (v); } }
+                return (Issues.Where(p=>p.Status ==StatusEnum.Critical)).Count(); } }
         public double WarningService { get {
-                float v =(Issues.Where(p=>p.Status ==StatusEnum.Warning)).Count();
-                return (v); } }
+                return (Issues.Where(p=>p.Status ==StatusEnum.Warning)).Count(); } }
 
 
 
@@ -96,63 +91,63 @@ namespace OVRAT_Project.Model
         {
             AssetData = new List<AssetData>();
 
-            string strC;
-            string strG;
-            string strW;
+            string criticalLabel;
+            string warningLabel;
+            string passedLabel;
 
             // A zero count gets an empty label so no "0" is drawn on an empty slice; the padding
             // below overwrites these values for nonzero counts.
-            strC= (Critical == 0) ? "":Critical.ToString();
-            strG = (Warning == 0) ? "" : Warning.ToString();
-            strW = (Passed == 0) ? "" : Passed.ToString();
+            criticalLabel= (Critical == 0) ? "":Critical.ToString();
+            warningLabel = (Warning == 0) ? "" : Warning.ToString();
+            passedLabel = (Passed == 0) ? "" : Passed.ToString();
 
 
             // Critical and warning labels are padded on the right and passed labels on the left,
             // e.g. 7 becomes "7   " and 42 becomes "42  "; counts of 1000 or more keep the
             // unpadded text.
             if (Critical == 0)
-                strC = "";
+                criticalLabel = "";
 
             else if (Critical < 10)
-                strC = Critical.ToString()+"   ";
+                criticalLabel = Critical.ToString()+"   ";
             else if(Critical<100)
-                strC = Critical.ToString()+"  ";
+                criticalLabel = Critical.ToString()+"  ";
             else if(Critical<1000)
-                strC = Critical.ToString()+" ";
+                criticalLabel = Critical.ToString()+" ";
 
 
 
             if (Warning == 0)
-                strG = "";
+                warningLabel = "";
 
             else if (Warning < 10)
-                strG = Warning.ToString() + "   ";
+                warningLabel = Warning.ToString() + "   ";
             else if (Warning<100)
-                strG = Warning.ToString() + "  ";
+                warningLabel = Warning.ToString() + "  ";
             else if (Warning<1000)
-                strG = Warning.ToString() + " ";
+                warningLabel = Warning.ToString() + " ";
 
 
 
             if (Passed == 0)
-                strW = "";
+                passedLabel = "";
 
             else if (Passed < 10)
-                strW = "  "+Passed.ToString();
+                passedLabel = "  "+Passed.ToString();
             else if (Passed<100)
-                strW = " "+Passed.ToString();
+                passedLabel = " "+Passed.ToString();
             else if (Passed<1000)
-                strW = " "+Passed.ToString();
+                passedLabel = " "+Passed.ToString();
 
 
-            AssetData ass = new AssetData() { Label = strC, Percent = Critical };
-            AssetData.Add(ass);
+            AssetData slice = new AssetData() { Label = criticalLabel, Percent = Critical };
+            AssetData.Add(slice);
 
-            ass = new AssetData() { Label = strG, Percent = Warning };
-            AssetData.Add(ass);
+            slice = new AssetData() { Label = warningLabel, Percent = Warning };
+            AssetData.Add(slice);
 
-            ass = new AssetData() { Label = strW, Percent = Passed };
-            AssetData.Add(ass);
+            slice = new AssetData() { Label = passedLabel, Percent = Passed };
+            AssetData.Add(slice);
 
         }
 
@@ -164,11 +159,11 @@ namespace OVRAT_Project.Model
         internal void CalculateIssueDetails()
         {
             this.IssuesDetails = new List<IssuesDetails>();
-            IssuesDetails IsDetail;
+            IssuesDetails issueDetail;
 
             for (int i = 0; i < this.Issues.Count; i++)
             {
-                IsDetail = new IssuesDetails()
+                issueDetail = new IssuesDetails()
                 {
                     Status = this.Issues[i].Status,
                     Action = this.Issues[i].Action,
@@ -190,7 +185,7 @@ namespace OVRAT_Project.Model
                 // or power data.
                 if (this.oaEnclosure != null)
                 {
-                    IsDetail.OA1firmware = this.oaEnclosure.OAVersion;
+                    issueDetail.OA1firmware = this.oaEnclosure.OAVersion;
                     if (this.oaEnclosure.Servers != null)
                         for (int j = 0; j < this.oaEnclosure.Servers.Count; j++)
                         {
@@ -201,40 +196,40 @@ namespace OVRAT_Project.Model
                                 if ((this.Issues[i].SerialNumber != null) && (this.oaEnclosure.Servers[j].SerialNumber != null))
                                     if (this.Issues[i].SerialNumber.Trim().ToLower() == this.oaEnclosure.Servers[j].SerialNumber.Trim().ToLower())
                                     {
-                                        IsDetail.Blade = this.oaEnclosure.Servers[j].Bay.ToString();
-                                        IsDetail.ILOfirmwareversion = this.oaEnclosure.Servers[j].ILOVersion.ToString();
-                                        IsDetail.Power = this.oaEnclosure.Servers[j].Power.ToString();
-                                        IsDetail.Serial = this.oaEnclosure.Servers[j].SerialNumber.Trim();
-                                        if (!string.IsNullOrEmpty(IsDetail.ILOfirmwareversion))
+                                        issueDetail.Blade = this.oaEnclosure.Servers[j].Bay.ToString();
+                                        issueDetail.ILOfirmwareversion = this.oaEnclosure.Servers[j].ILOVersion.ToString();
+                                        issueDetail.Power = this.oaEnclosure.Servers[j].Power.ToString();
+                                        issueDetail.Serial = this.oaEnclosure.Servers[j].SerialNumber.Trim();
+                                        if (!string.IsNullOrEmpty(issueDetail.ILOfirmwareversion))
                                         {
                                             // The dump writes "2.02" whatever the culture, so it is
                                             // read with the invariant one; any exception is caught
                                             // below and only that server's firmware check is
                                             // skipped.
-                                            var missingFW = double.Parse(IsDetail.ILOfirmwareversion, System.Globalization.CultureInfo.InvariantCulture);
+                                            var iloFirmware = double.Parse(issueDetail.ILOfirmwareversion, System.Globalization.CultureInfo.InvariantCulture);
                                             // Only Gen7, Gen8 and Gen9 have a minimum firmware
                                             // level; G6 and unrecognised models are left
                                             // unchanged.
-                                            switch (GetModelGeneration(IsDetail.ModelName))
+                                            switch (GetModelGeneration(issueDetail.ModelName))
                                             {
                                                 case Generation.Generation9:
                                                     // The version and the limit are both doubles, so a
                                                     // value equal to the limit is flagged.
-                                                    if (missingFW <=2.02)
+                                                    if (iloFirmware <=2.02)
                                                     {
-                                                        UpdateIssueForILO(ref IsDetail, 2.03);
+                                                        UpdateIssueForILO(ref issueDetail, 2.03);
                                                     }
                                                     break;
                                                 case Generation.Generation8:
-                                                    if (missingFW <=1.29)
+                                                    if (iloFirmware <=1.29)
                                                     {
-                                                        UpdateIssueForILO(ref IsDetail, 1.30);
+                                                        UpdateIssueForILO(ref issueDetail, 1.30);
                                                     }
                                                     break;
                                                 case Generation.Generation7:
-                                                    if (missingFW <=1.60)
+                                                    if (iloFirmware <=1.60)
                                                     {
-                                                        UpdateIssueForILO(ref IsDetail, 1.61);
+                                                        UpdateIssueForILO(ref issueDetail, 1.61);
                                                     }
                                                     break;
                                             }
@@ -250,7 +245,7 @@ namespace OVRAT_Project.Model
                             }
                         }
                 }
-                this.IssuesDetails.Add(IsDetail);
+                this.IssuesDetails.Add(issueDetail);
             }
         }
 
@@ -315,46 +310,46 @@ namespace OVRAT_Project.Model
 
             // Reads IssuesDetails, so CalculateIssueDetails must run first or this throws on a
             // null list.
-            List<IssuesDetails> Issue = new List<IssuesDetails>(IssuesDetails.Where(i => i.SourceType == SourceTypeEnum.Server)).ToList();
+            List<IssuesDetails> serverIssues = IssuesDetails.Where(i => i.SourceType == SourceTypeEnum.Server).ToList();
 
-            for (int i = 0; i < Issue.Count; i++)
+            for (int i = 0; i < serverIssues.Count; i++)
             {
 
 
                 // Takes the five characters starting at "enc" as the enclosure prefix for the bay
                 // label; if fewer than five remain, the exception leaves the prefix empty.
-                if (Issue[i].Description.Contains("enc"))
+                if (serverIssues[i].Description.Contains("enc"))
                 {
                     // The prefix is reset only when "enc" is present, so an issue without it
                     // reuses the previous issue's prefix.
                     str = "";
                     try
                     {
-                        str = Issue[i].Description.Substring(Issue[i].Description.IndexOf("enc"), 5);
+                        str = serverIssues[i].Description.Substring(serverIssues[i].Description.IndexOf("enc"), 5);
                     }
-                    catch (Exception ee) { }
+                    catch (Exception) { }
                 }
 
-                if (!string.IsNullOrEmpty(Issue[i].SerialNumber))
+                if (!string.IsNullOrEmpty(serverIssues[i].SerialNumber))
                 {
                     found = false;
                     for (int j = 0; j < _Servers.Count; j++)
                     {
 
-                        if (Issue[i].SerialNumber == _Servers[j].SerialNumber)
+                        if (serverIssues[i].SerialNumber == _Servers[j].SerialNumber)
                         {
                             found = true;
                             // The prefix is used only for domains with several enclosures, as for
                             // new entries below.
-                            _Servers[j].MultiEnclosureBay = (MEDNames.Count > 1 ? str : "") + Issue[i].Bay.ToString();
-                            _Servers[j].Status = Issue[i].Status.ToString();
-                            _Servers[j].IssueDescription = Issue[i].Description.ToString();
-                            _Servers[j].Action = Issue[i].Action.ToString();
-                            _Servers[j].EnclosureName = Issue[i].EnclosureName.ToString();
-                            _Servers[j].OA1firmware = Issue[i].OA1firmware;
+                            _Servers[j].MultiEnclosureBay = (MEDNames.Count > 1 ? str : "") + serverIssues[i].Bay.ToString();
+                            _Servers[j].Status = serverIssues[i].Status.ToString();
+                            _Servers[j].IssueDescription = serverIssues[i].Description.ToString();
+                            _Servers[j].Action = serverIssues[i].Action.ToString();
+                            _Servers[j].EnclosureName = serverIssues[i].EnclosureName.ToString();
+                            _Servers[j].OA1firmware = serverIssues[i].OA1firmware;
                             // The first non-empty iLO version is kept; later issues fill it only
                             // while it is still empty.
-                            if (string.IsNullOrEmpty(_Servers[j].ILOVersion)) _Servers[j].ILOVersion = Issue[i].ILOfirmwareversion;
+                            if (string.IsNullOrEmpty(_Servers[j].ILOVersion)) _Servers[j].ILOVersion = serverIssues[i].ILOfirmwareversion;
 
 
                             break;
@@ -366,31 +361,31 @@ namespace OVRAT_Project.Model
                     if (!found)
                     {
                         tempServer = new Server();
-                        tempServer.Bay = Issue[i].Bay;
+                        tempServer.Bay = serverIssues[i].Bay;
 
                         // The enclosure prefix is used only for domains with several enclosures,
                         // where bay numbers alone repeat; for example "enc01" and bay 3 give
                         // "enc013".
                         if (MEDNames.Count > 1)
-                            tempServer.MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                            tempServer.MultiEnclosureBay = str + serverIssues[i].Bay.ToString();
                         else
-                            tempServer.MultiEnclosureBay = Issue[i].Bay.ToString();
+                            tempServer.MultiEnclosureBay = serverIssues[i].Bay.ToString();
 
-                        tempServer.ProductName = Issue[i].ModelName;
-                        tempServer.ServerName = Issue[i].ServerName;
-                        tempServer.EnclosureName = Issue[i].EnclosureName;
-                        tempServer.OA1firmware = Issue[i].OA1firmware;
-                        tempServer.SerialNumber = Issue[i].SerialNumber;
-                        tempServer.ILOVersion = Issue[i].ILOfirmwareversion;
+                        tempServer.ProductName = serverIssues[i].ModelName;
+                        tempServer.ServerName = serverIssues[i].ServerName;
+                        tempServer.EnclosureName = serverIssues[i].EnclosureName;
+                        tempServer.OA1firmware = serverIssues[i].OA1firmware;
+                        tempServer.SerialNumber = serverIssues[i].SerialNumber;
+                        tempServer.ILOVersion = serverIssues[i].ILOfirmwareversion;
 
 
-                        tempServer.Status = Issue[i].Status.ToString();
+                        tempServer.Status = serverIssues[i].Status.ToString();
                         // Passed issues show "None" so the grid has no empty action or description
                         // cells.
-                        if (Issue[i].Status != StatusEnum.Passed)
+                        if (serverIssues[i].Status != StatusEnum.Passed)
                         {
-                            tempServer.IssueDescription = Issue[i].Description.ToString();
-                            tempServer.Action = Issue[i].Action.ToString();
+                            tempServer.IssueDescription = serverIssues[i].Description.ToString();
+                            tempServer.Action = serverIssues[i].Action.ToString();
                         }
                         else
                         {
@@ -418,24 +413,24 @@ namespace OVRAT_Project.Model
         {
             var found = false;
             _InterconnectList = new List<Server>();
-            List<OVRAT_Project.Model.Issue> Issue = new List<OVRAT_Project.Model.Issue>(Issues.Where(i => i.SourceType == SourceTypeEnum.EnetModule)).ToList();
+            List<Issue> moduleIssues = Issues.Where(i => i.SourceType == SourceTypeEnum.EnetModule).ToList();
 
             string str = "";
 
             Server tempServer;
-            for (int i = 0; i < Issue.Count; i++)
+            for (int i = 0; i < moduleIssues.Count; i++)
             {
                 str = "";
                 try
                 {
-                    str = Issue[i].Description.Substring(Issue[i].Description.IndexOf("enc"), 5);
+                    str = moduleIssues[i].Description.Substring(moduleIssues[i].Description.IndexOf("enc"), 5);
                 }
-                catch (Exception ee) { }
+                catch (Exception) { }
 
                 // Cuts the description before the word "at" for issues whose action is "green"; a
                 // description without it keeps its whole text.
-                if (Issue[i].Action.ToString().ToLower() == "green" && Issue[i].Description.Contains(" at "))
-                    Issue[i].Description = Issue[i].Description.Substring(0, Issue[i].Description.IndexOf(" at ") + 1);
+                if (moduleIssues[i].Action.ToString().ToLower() == "green" && moduleIssues[i].Description.Contains(" at "))
+                    moduleIssues[i].Description = moduleIssues[i].Description.Substring(0, moduleIssues[i].Description.IndexOf(" at ") + 1);
 
 
 
@@ -443,15 +438,15 @@ namespace OVRAT_Project.Model
                 for (int j = 0; j < _InterconnectList.Count; j++)
                 {
                     // Issues without a serial never merge and each becomes its own entry.
-                    if (!string.IsNullOrEmpty(Issue[i].SerialNumber))
-                        if (Issue[i].SerialNumber == _InterconnectList[j].SerialNumber)
+                    if (!string.IsNullOrEmpty(moduleIssues[i].SerialNumber))
+                        if (moduleIssues[i].SerialNumber == _InterconnectList[j].SerialNumber)
                         {
                             found = true;
-                            _InterconnectList[j].MultiEnclosureBay = (MEDNames.Count > 1 ? str : "") + Issue[i].Bay.ToString();
-                            _InterconnectList[j].EnclosureName = Issue[i].EnclosureName;
-                            _InterconnectList[j].Status = Issue[i].Status.ToString();
-                            _InterconnectList[j].IssueDescription = Issue[i].Description.ToString();
-                            _InterconnectList[j].Action = Issue[i].Action.ToString();
+                            _InterconnectList[j].MultiEnclosureBay = (MEDNames.Count > 1 ? str : "") + moduleIssues[i].Bay.ToString();
+                            _InterconnectList[j].EnclosureName = moduleIssues[i].EnclosureName;
+                            _InterconnectList[j].Status = moduleIssues[i].Status.ToString();
+                            _InterconnectList[j].IssueDescription = moduleIssues[i].Description.ToString();
+                            _InterconnectList[j].Action = moduleIssues[i].Action.ToString();
 
                             break;
                         }
@@ -460,19 +455,19 @@ namespace OVRAT_Project.Model
                 if (!found)
                 {
                     tempServer = new Server();
-                    tempServer.Bay = Issue[i].Bay;
-                    tempServer.EnclosureName = Issue[i].EnclosureName;
-                    tempServer.SerialNumber = Issue[i].SerialNumber;
+                    tempServer.Bay = moduleIssues[i].Bay;
+                    tempServer.EnclosureName = moduleIssues[i].EnclosureName;
+                    tempServer.SerialNumber = moduleIssues[i].SerialNumber;
 
 
                     if (MEDNames.Count > 1)
-                        tempServer.MultiEnclosureBay = str + Issue[i].Bay.ToString();
+                        tempServer.MultiEnclosureBay = str + moduleIssues[i].Bay.ToString();
                     else
-                        tempServer.MultiEnclosureBay = Issue[i].Bay.ToString();
+                        tempServer.MultiEnclosureBay = moduleIssues[i].Bay.ToString();
 
-                    tempServer.Status = Issue[i].Status.ToString();
-                    tempServer.IssueDescription = Issue[i].Description.ToString();
-                    tempServer.Action = Issue[i].Action.ToString();
+                    tempServer.Status = moduleIssues[i].Status.ToString();
+                    tempServer.IssueDescription = moduleIssues[i].Description.ToString();
+                    tempServer.Action = moduleIssues[i].Action.ToString();
                     _InterconnectList.Add(tempServer);
                 }
             }
