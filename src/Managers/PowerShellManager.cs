@@ -64,7 +64,6 @@ namespace OVRAT_Project.Managers
             RunspaceConfiguration rspaceConfiguration = RunspaceConfiguration.Create();
             Runspace rspace = RunspaceFactory.CreateRunspace(rspaceConfiguration);
             rspace.Open();
-            RunspaceInvoke scriptInvoker = new RunspaceInvoke(rspace);
 
             Pipeline pipeline = rspace.CreatePipeline();
             Command commandScript = new Command(ScriptFileName, false);
@@ -128,7 +127,7 @@ namespace OVRAT_Project.Managers
                 while (true)
                 {
                     // Reads up to the buffer length; a return of 0 means the gzip data is exhausted.
-                    int len = uncompressingStream.Read(buffer, 0, 1024);
+                    int len = uncompressingStream.Read(buffer, 0, blocksize);
                     if (len == 0)
                     {
                         //reached end of stream.

@@ -1,20 +1,12 @@
-// Stand-in for Windows PowerShell's PSObject, RuntimeException and RunspaceInvoke as PowerShellManager
+// Stand-in for Windows PowerShell's PSObject and RuntimeException as PowerShellManager
 // uses them: output objects rebuilt from the JSON that pwsh writes. On Windows the real
 // System.Management.Automation takes its place.
 using System.Collections;
 using System.Linq;
-using System.Management.Automation.Runspaces;
 using Newtonsoft.Json.Linq;
 
 namespace System.Management.Automation
 {
-    public class RunspaceInvoke
-    {
-        public RunspaceInvoke(Runspace runspace)
-        {
-        }
-    }
-
     public class RuntimeException : Exception
     {
         public RuntimeException(string message) : base(message)
