@@ -22,7 +22,7 @@ namespace OVRAT_Project.Managers
 
         public OAEnclosure Process(string file)
         {
-            OAEnclosure OAEnclosure = new OAEnclosure();
+            OAEnclosure enclosure = new OAEnclosure();
 
             LineState lineState = LineState.Start;
 
@@ -64,9 +64,7 @@ namespace OVRAT_Project.Managers
 
                                     if (line.Contains("Serial Number"))
                                     {
-                                        string serialNumber = ParseSerialNumberLine(line);
-
-                                        OAEnclosure.SerialNumber = serialNumber;
+                                        enclosure.SerialNumber = ParseSerialNumberLine(line);
                                         lineState = LineState.FindServerNames;
                                     }
                                     break;
@@ -91,21 +89,22 @@ namespace OVRAT_Project.Managers
                                         {
                                             var colStart = line.IndexOf(cName);
 
-                                            int colEnd = 0;
+                                            int colWidth = 0;
 
                                             if (serverColumnSize.Count == 0)
                                             {
                                                 // The last column runs to the end of the header
                                                 // line.
-                                                colEnd = line.Length - colStart;
+                                                colWidth = line.Length - colStart;
                                             }
                                             else
                                             {
-                                                //note end = start - end column
-                                                colEnd = serverColumnSize.Last().Item1 - colStart;
+                                                // The width runs up to the start of the
+                                                // column to the right.
+                                                colWidth = serverColumnSize.Last().Item1 - colStart;
                                             }
 
-                                            serverColumnSize.Add(new Tuple<int, int>(colStart, colEnd));
+                                            serverColumnSize.Add(new Tuple<int, int>(colStart, colWidth));
                                         }
                                         // Restores left-to-right order to match ServerColumns and
                                         // GetServer.
@@ -125,7 +124,7 @@ namespace OVRAT_Project.Managers
                                         Server server = GetServer(serverValues);
                                         if (server != null)
                                         {
-                                            OAEnclosure.Servers.Add(server);
+                                            enclosure.Servers.Add(server);
                                         }
                                     }
                                     break;
@@ -145,9 +144,7 @@ namespace OVRAT_Project.Managers
                                 case LineState.PendingOAFirmware:
                                     if (line.Contains("Firmware"))
                                     {
-                                        string oaVersion = ParseOAFirmwareLine(line);
-
-                                        OAEnclosure.OAVersion = oaVersion;
+                                        enclosure.OAVersion = ParseOAFirmwareLine(line);
                                         lineState = LineState.FindServersInfo;
                                     }
                                     break;
@@ -165,7 +162,7 @@ namespace OVRAT_Project.Managers
                                         // Blade sections are paired with Servers by position, not
                                         // by bay number; more blade sections than table rows end
                                         // the parse.
-                                        if (index + 1 < OAEnclosure.Servers.Count)
+                                        if (index + 1 < enclosure.Servers.Count)
                                         {
                                             index++;
                                         }
@@ -193,15 +190,11 @@ namespace OVRAT_Project.Managers
                                     // Firmware line moves on to the next blade.
                                     if (line.StartsWith("Type"))
                                     {
-                                        var miType = ParseMGITypeLine(line);
-
-                                        OAEnclosure.Servers[index].MGIType = miType;
+                                        enclosure.Servers[index].MGIType = ParseMGITypeLine(line);
                                     }
                                     else if (line.Contains("Firmware"))
                                     {
-                                        string iloVersion = ParseILOFirmwareLine(line);
-
-                                        OAEnclosure.Servers[index].ILOVersion = iloVersion;
+                                        enclosure.Servers[index].ILOVersion = ParseILOFirmwareLine(line);
                                         lineState = LineState.PendingServerInfo;
                                     }
                                     break;
@@ -221,7 +214,7 @@ namespace OVRAT_Project.Managers
                     }
                 }
             }
-            return OAEnclosure;
+            return enclosure;
         }
 
         /// <summary>

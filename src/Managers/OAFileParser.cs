@@ -265,8 +265,7 @@ namespace OVRAT_Project.Managers
                 {
                     if (line.Contains("Serial Number"))
                     {
-                        var snum = ParseField(line);
-                        result.SerialNumber = snum;
+                        result.SerialNumber = ParseField(line);
                         break;
                     }
                 }
@@ -290,8 +289,7 @@ namespace OVRAT_Project.Managers
                         {
                             if (line.Contains("Firmware"))
                             {
-                                var snum = ParseField(line);
-                                result.OAVersion = snum;
+                                result.OAVersion = ParseField(line);
                                 break;
                             }
                         }
@@ -337,8 +335,7 @@ namespace OVRAT_Project.Managers
                             }
                             else if (line.StartsWith("Product Name"))
                             {
-                                var productName = ParseField(line);
-                                result.Servers[serverIndex].OAProductName = productName;
+                                result.Servers[serverIndex].OAProductName = ParseField(line);
                             }
                             else if (line.StartsWith("Management Processor Information"))
                             {
@@ -348,16 +345,14 @@ namespace OVRAT_Project.Managers
                                 {
                                     if (line.StartsWith("Type"))
                                     {
-                                        var mgi = ParseField(line);
-                                        result.Servers[serverIndex].MGIType = mgi;
+                                        result.Servers[serverIndex].MGIType = ParseField(line);
                                     }
                                     else if (line.Contains("Firmware"))
                                     {
-                                        var mgiVersion = ParseField(line);
                                         // Keeps only the first four characters, so a value such as
                                         // "2.55 Jun..." becomes "2.55". A value shorter than four
                                         // characters throws, which ends this section.
-                                        result.Servers[serverIndex].ILOVersion = mgiVersion.Substring(0, 4);
+                                        result.Servers[serverIndex].ILOVersion = ParseField(line).Substring(0, 4);
                                         break;
                                     }
                                 }
@@ -391,8 +386,7 @@ namespace OVRAT_Project.Managers
                 while ((line = reader.ReadLine()) != null)
                 {
                     int index;
-                    var tempLine = line;
-                    if (int.TryParse(tempLine.Split('.')[0].Trim(), out index))
+                    if (int.TryParse(line.Split('.')[0].Trim(), out index))
                     {
                         // Only the text between the first and second '.' is kept as the type.
                         var type = line.Split('.')[1].Trim();
@@ -407,18 +401,15 @@ namespace OVRAT_Project.Managers
                             {
                                 if (line.StartsWith("Product Name"))
                                 {
-                                    var productName = ParseField(line);
-                                    item.ProductName = productName;
+                                    item.ProductName = ParseField(line);
                                 }
                                 else if (line.StartsWith("Serial Number"))
                                 {
-                                    var serialNumber = ParseField(line);
-                                    item.SerialNumber = serialNumber;
+                                    item.SerialNumber = ParseField(line);
                                 }
                                 else if (line.StartsWith("Firmware"))
                                 {
-                                    var firmware = ParseField(line);
-                                    item.Firmware = firmware;
+                                    item.Firmware = ParseField(line);
                                 }
                             }
                         }
