@@ -66,7 +66,7 @@ namespace OVRAT_Project.Managers
             // The names are joined with single spaces, so ["A", "B"] gives "A B". Aggregate
             // without a seed throws InvalidOperationException when MEDNames is empty, so every
             // drawn enclosure needs at least one name.
-            string enclosureName = enc.MEDNames.Select(i => i).Aggregate((i, j) => i + " " + j);
+            string enclosureName = enc.MEDNames.Aggregate((i, j) => i + " " + j);
             DrawText(editor, "Enclosure : " + enclosureName, fontsize: 16);
             // The firmware line is written only when OA data is attached. Otherwise the heading
             // goes straight to the server table.
@@ -89,11 +89,11 @@ namespace OVRAT_Project.Managers
 
         private static void DrawText(RadFixedDocumentEditor editor, string text, Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment alignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left)
         { 
-            Block section1Title = CreateBlock(editor);
-            section1Title.HorizontalAlignment = alignment;
-            section1Title.InsertText(text);
-            section1Title.TextProperties.FontSize = 9;
-            editor.InsertBlock(section1Title);
+            Block textBlock = CreateBlock(editor);
+            textBlock.HorizontalAlignment = alignment;
+            textBlock.InsertText(text);
+            textBlock.TextProperties.FontSize = 9;
+            editor.InsertBlock(textBlock);
         }
 
         /// <summary>
@@ -102,12 +102,12 @@ namespace OVRAT_Project.Managers
         /// </summary>
         private static void DrawText(RadFixedDocumentEditor editor, string text, Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment alignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left, int fontsize = 9)
         { 
-            Block section1Title = CreateBlock(editor);
-            section1Title.HorizontalAlignment = alignment;
+            Block textBlock = CreateBlock(editor);
+            textBlock.HorizontalAlignment = alignment;
              // The size is set before InsertText so that the inserted text is created with it.
-             section1Title.TextProperties.FontSize =fontsize;
-            section1Title.InsertText(text);
-            editor.InsertBlock(section1Title);
+             textBlock.TextProperties.FontSize =fontsize;
+            textBlock.InsertText(text);
+            editor.InsertBlock(textBlock);
         }
 
         /// <summary>
@@ -141,25 +141,25 @@ namespace OVRAT_Project.Managers
 
         private void AddRow(Telerik.Windows.Documents.Fixed.Model.Editing.Tables.TableRow issueRow, RgbColor rowColor, IssuesDetails issue)
         {           
-            TableCell headerIssueCell = issueRow.Cells.AddTableCell();
-            Block image = headerIssueCell.Blocks.AddBlock();
+            TableCell statusCell = issueRow.Cells.AddTableCell();
+            Block image = statusCell.Blocks.AddBlock();
             image.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             // Only Critical and Warning get an icon. Any other status leaves the cell empty, but
             // the cell is still added so that each row's cells line up with the header columns.
             switch (issue.Status)
             {
                 case StatusEnum.Critical:
-                    image.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusCritical), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusCritical), 20, 20);
                     break;
                 case StatusEnum.Warning:
-                    image.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusWarning), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusWarning), 20, 20);
                     break;
             }
 
             //Issue.Description
 
-            TableCell headerCell = issueRow.Cells.AddTableCell();
-            Block block = headerCell.Blocks.AddBlock();
+            TableCell descriptionCell = issueRow.Cells.AddTableCell();
+            Block block = descriptionCell.Blocks.AddBlock();
             block.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             block.TextProperties.FontSize = 7;
             // Description and Action are converted with ToString and have no empty check, so both
@@ -167,8 +167,8 @@ namespace OVRAT_Project.Managers
             block.InsertText(issue.Description.ToString());
 
             //Issue.ModelName
-            TableCell headerModelCell = issueRow.Cells.AddTableCell();
-            Block blockModel = headerModelCell.Blocks.AddBlock();
+            TableCell modelCell = issueRow.Cells.AddTableCell();
+            Block blockModel = modelCell.Blocks.AddBlock();
             blockModel.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             blockModel.TextProperties.FontSize = 7;
             // An empty cell is still inserted when the value is missing. Each row must add exactly
@@ -178,8 +178,8 @@ namespace OVRAT_Project.Managers
             else
                 blockModel.InsertText("");
             //Issue.SerialNumber
-            TableCell headerSerialCell = issueRow.Cells.AddTableCell();
-            Block blockSerial = headerSerialCell.Blocks.AddBlock();
+            TableCell serialCell = issueRow.Cells.AddTableCell();
+            Block blockSerial = serialCell.Blocks.AddBlock();
             blockSerial.TextProperties.FontSize = 7;
             blockSerial.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             if (!String.IsNullOrEmpty(issue.SerialNumber))
@@ -188,8 +188,8 @@ namespace OVRAT_Project.Managers
                 blockSerial.InsertText("");
 
             //Issue.Blade
-            TableCell headerBladeCell = issueRow.Cells.AddTableCell();
-            Block blockBlade = headerBladeCell.Blocks.AddBlock();
+            TableCell bladeCell = issueRow.Cells.AddTableCell();
+            Block blockBlade = bladeCell.Blocks.AddBlock();
             blockBlade.TextProperties.FontSize = 7;
             blockBlade.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             if (!String.IsNullOrEmpty(issue.Blade))
@@ -197,8 +197,8 @@ namespace OVRAT_Project.Managers
             else
                 blockBlade.InsertText("");
             //Issue.Action
-            TableCell headerActionCell = issueRow.Cells.AddTableCell();
-            Block blockAction = headerActionCell.Blocks.AddBlock();
+            TableCell actionCell = issueRow.Cells.AddTableCell();
+            Block blockAction = actionCell.Blocks.AddBlock();
             blockAction.TextProperties.FontSize = 7;
             blockAction.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             blockAction.InsertText(issue.Action.ToString());
@@ -240,36 +240,36 @@ namespace OVRAT_Project.Managers
             {
                 RgbColor color = i % 2 == 0 ? rowColor : RgbColors.White;
                 IssuesDetails issue = issues[i];
-                TableRow firstRow = table.Rows.AddTableRow();
+                TableRow row = table.Rows.AddTableRow();
 
-                AddRow(firstRow, color, issue); 
+                AddRow(row, color, issue); 
             }
             editor.InsertTable(table);
         }
 
         private void AddRowServer(Telerik.Windows.Documents.Fixed.Model.Editing.Tables.TableRow ServerRow, RgbColor rowColor, Server server)
         {
-            TableCell headerIssueCell = ServerRow.Cells.AddTableCell();
-            Block imageCell = headerIssueCell.Blocks.AddBlock();
-            imageCell.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
+            TableCell statusCell = ServerRow.Cells.AddTableCell();
+            Block image = statusCell.Blocks.AddBlock();
+            image.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             // Status is matched as an exact, case-sensitive string. Unlike issues, servers also
             // get an icon for "Passed", and any other value leaves the cell blank.
             switch (server.Status)
             {
                 case "Critical":
-                    imageCell.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusCritical), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusCritical), 20, 20);
                     break;
                 case "Warning":
-                    imageCell.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusWarning), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusWarning), 20, 20);
                     break;
                 case "Passed":
-                    imageCell.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusPassed), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusPassed), 20, 20);
                     break;
             }
 
             //Multi Enclosure Bay
-            TableCell headerCell = ServerRow.Cells.AddTableCell();
-            Block block = headerCell.Blocks.AddBlock();
+            TableCell bayCell = ServerRow.Cells.AddTableCell();
+            Block block = bayCell.Blocks.AddBlock();
             block.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             block.TextProperties.FontSize = 7;
             // MultiEnclosureBay is converted with ToString and has no null check, so it must have
@@ -278,8 +278,8 @@ namespace OVRAT_Project.Managers
 
 
             //Server.ProductName
-            TableCell headerProductNameCell = ServerRow.Cells.AddTableCell();
-            Block blockProduct = headerProductNameCell.Blocks.AddBlock();
+            TableCell productNameCell = ServerRow.Cells.AddTableCell();
+            Block blockProduct = productNameCell.Blocks.AddBlock();
             blockProduct.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             blockProduct.TextProperties.FontSize = 7;
             // Every missing text value becomes an empty cell, keeping the row at seven cells to
@@ -358,9 +358,9 @@ namespace OVRAT_Project.Managers
             {
                 RgbColor color = i % 2 == 0 ? rowColor : RgbColors.White;
                 Server server = Servers[i];
-                TableRow firstRow = table.Rows.AddTableRow();
+                TableRow row = table.Rows.AddTableRow();
 
-                AddRowServer(firstRow, color, server);
+                AddRowServer(row, color, server);
             }
             editor.InsertTable(table);
         }
@@ -370,26 +370,26 @@ namespace OVRAT_Project.Managers
         /// </summary>
         private void AddRowInterconnect(Telerik.Windows.Documents.Fixed.Model.Editing.Tables.TableRow ServerRow, RgbColor rowColor, Server server)
         {
-            TableCell headerIssueCell = ServerRow.Cells.AddTableCell();
-            Block imageCell = headerIssueCell.Blocks.AddBlock();
-            imageCell.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
+            TableCell statusCell = ServerRow.Cells.AddTableCell();
+            Block image = statusCell.Blocks.AddBlock();
+            image.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             // This uses the same exact-string icon rules as the server rows.
             switch (server.Status)
             {
                 case "Critical":
-                    imageCell.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusCritical), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusCritical), 20, 20);
                     break;
                 case "Warning":
-                    imageCell.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusWarning), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusWarning), 20, 20);
                     break;
                 case "Passed":
-                    imageCell.InsertImage(GetSampleResourceStream(Properties.Resources.ItemStatusPassed), 20, 20);
+                    image.InsertImage(GetResourceStream(Properties.Resources.ItemStatusPassed), 20, 20);
                     break;
             }
 
             //Multi Enclosure Bay
-            TableCell headerCell = ServerRow.Cells.AddTableCell();
-            Block block = headerCell.Blocks.AddBlock();
+            TableCell bayCell = ServerRow.Cells.AddTableCell();
+            Block block = bayCell.Blocks.AddBlock();
             block.HorizontalAlignment = Telerik.Windows.Documents.Fixed.Model.Editing.Flow.HorizontalAlignment.Left;
             block.TextProperties.FontSize = 7;
             block.InsertText(server.MultiEnclosureBay.ToString());
@@ -447,9 +447,9 @@ namespace OVRAT_Project.Managers
             {
                 RgbColor color = i % 2 == 0 ? rowColor : RgbColors.White;
                 Server server = Interconnects[i];
-                TableRow firstRow = table.Rows.AddTableRow();
+                TableRow row = table.Rows.AddTableRow();
 
-                AddRowInterconnect(firstRow, color, server);
+                AddRowInterconnect(row, color, server);
             }
             editor.InsertTable(table);
         }
@@ -458,7 +458,7 @@ namespace OVRAT_Project.Managers
         /// The name is treated as a relative URI into the application's resources. When no resource
         /// info comes back, null is returned and passed on to InsertImage.
         /// </summary>
-        public static System.IO.Stream GetSampleResourceStream(string resource)
+        public static System.IO.Stream GetResourceStream(string resource)
         {
             // This relies on Application.GetResourceStream, so it needs the WPF application's
             // resources to be reachable from the calling code.
@@ -472,8 +472,7 @@ namespace OVRAT_Project.Managers
 
         private static Uri GetResourceUri(string resource)
         {
-            Uri resourceUri = new Uri(resource, System.UriKind.Relative);
-            return resourceUri;
+            return new Uri(resource, System.UriKind.Relative);
         }
     }
 }
