@@ -15,21 +15,15 @@ namespace OVRAT_Project.ServiceWrapper
 
         public static string GetAUthenticationUrl()
         {
-            string url = string.Empty;
-
-            url = string.Format("{0}", AuthenticateUserUrl);
-
-            return url;
+            return AuthenticateUserUrl;
         }
         public static string GetServerProfileURL()
         {
-            string url = string.Format("{0}", ServerProfileURL);
-            return url;
+            return ServerProfileURL;
         }
         public static string GetMigrtable_VC_DomainsURL()
         {
-            string url = string.Format("{0}", Migrtable_VC_DomainsURL);
-            return url;
+            return Migrtable_VC_DomainsURL;
         }
         /// <summary>
         /// Returns a fixed https host; every request built from these paths goes to that one
@@ -37,8 +31,7 @@ namespace OVRAT_Project.ServiceWrapper
         /// </summary>
         public static string GetHost()
         {
-            string url = string.Empty;
-            return   url = string.Format("https://192.168.1.16");
+            return "https://192.168.1.16";
         }
     }
 }

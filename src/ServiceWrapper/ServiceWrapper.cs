@@ -45,7 +45,7 @@ namespace OVRAT_Project.ServiceWrapper
         {
             // The login body is built by hand; JsonConvert.ToString escapes and quotes each value,
             // so a password containing a quote still yields valid JSON.
-            var res = "{\"userName\": " + JsonConvert.ToString(Username) + ",\"password\":" + JsonConvert.ToString(password) + "}";
+            var body = "{\"userName\": " + JsonConvert.ToString(Username) + ",\"password\":" + JsonConvert.ToString(password) + "}";
             // Stored in a static field, so every instance and every later call targets the host
             // from the most recent login; calling other methods before Login leaves it null and
             // new Uri throws outside the try block.
@@ -58,14 +58,13 @@ namespace OVRAT_Project.ServiceWrapper
                     // The request URL is the full host string plus the path, so BaseAddress is not
                     // relied on; the host is expected without a trailing slash if the path starts
                     // with one.
-                    var response = await client.PostAsync(ServerIP + ServiceAddressManager.GetAUthenticationUrl(), new StringContent(res, Encoding.UTF8, "application/json"));
+                    var response = await client.PostAsync(ServerIP + ServiceAddressManager.GetAUthenticationUrl(), new StringContent(body, Encoding.UTF8, "application/json"));
 
                     // A non-success status falls through to return null, the same as a thrown
                     // exception, so callers cannot tell a rejected login from a network failure.
                     if (response.IsSuccessStatusCode)
                     {
-                        var sessionKey = await response.Content.ReadAsAsync<Session>();
-                        return sessionKey;
+                        return await response.Content.ReadAsAsync<Session>();
                     }
                 }
                 catch (Exception e)
@@ -107,8 +106,7 @@ namespace OVRAT_Project.ServiceWrapper
 
                     if (response.IsSuccessStatusCode)
                     {
-                        var Migratablevcdomain = await response.Content.ReadAsAsync<MigratableVCDomain>();
-                        return Migratablevcdomain;
+                        return await response.Content.ReadAsAsync<MigratableVCDomain>();
 
                     }
                 }
@@ -134,8 +132,7 @@ namespace OVRAT_Project.ServiceWrapper
 
                     if (response.IsSuccessStatusCode)
                     {
-                        var sessionKey = await response.Content.ReadAsAsync<ServerProfile>();
-                        return sessionKey;
+                        return await response.Content.ReadAsAsync<ServerProfile>();
 
                     }
                 }
@@ -162,8 +159,7 @@ namespace OVRAT_Project.ServiceWrapper
 
                     if (response.IsSuccessStatusCode)
                     {
-                        var sessionKey = await response.Content.ReadAsAsync<Tasks>();
-                        return sessionKey;
+                        return await response.Content.ReadAsAsync<Tasks>();
 
                     }
                 }
@@ -189,8 +185,7 @@ namespace OVRAT_Project.ServiceWrapper
 
                     if (response.IsSuccessStatusCode)
                     {
-                        var sessionKey = await response.Content.ReadAsAsync<Domains>();
-                        return sessionKey;
+                        return await response.Content.ReadAsAsync<Domains>();
                     }
                 }
                 catch (Exception e)
