@@ -164,7 +164,6 @@ namespace OVRAT_Project.ViewModel
                 /// <summary>Busy message when analyzing backup files.</summary>
                 BusyMessage = "Analyzing backup file: " + bkFilePath.Split('\\').Last();
 
-                enclosure = new Enclosure();
                 try
                 {
                     /// <summary>Get the bk files from access and append it to enclosures.</summary>
@@ -196,16 +195,16 @@ namespace OVRAT_Project.ViewModel
             OAFileParser parser = new OAFileParser();
             if (OAFiles != null)
             {
-                foreach (string OAEnclosure in OAFiles)
+                foreach (string oaFile in OAFiles)
                 {
                     FileIndex++;
                     try
                     {
-                        OAEnclosures.Add(parser.Process(OAEnclosure));
+                        OAEnclosures.Add(parser.Process(oaFile));
                     }
                     catch (Exception)
                     {
-                        failedOABackupFiles.Add(OAEnclosure);
+                        failedOABackupFiles.Add(oaFile);
                         continue;
                     }
                 }
@@ -295,8 +294,8 @@ namespace OVRAT_Project.ViewModel
             if (enclosures.Count() > 0)
             {
                 EnclosuresSummary summaryView = new EnclosuresSummary();
-                EnclosuresSummaryVM summaryfactory = new EnclosuresSummaryVM(enclosures, summaryView);
-                summaryView.DataContext = summaryfactory;
+                EnclosuresSummaryVM summaryVM = new EnclosuresSummaryVM(enclosures, summaryView);
+                summaryView.DataContext = summaryVM;
                 summaryView.Owner = MainWindow;
                 summaryView.ShowDialog();
             }
@@ -329,13 +328,13 @@ namespace OVRAT_Project.ViewModel
             {
                 IsBusy = true;
 
-                var _obj = (System.Array)obj;
+                var controls = (System.Array)obj;
                 /// <summary>Login into the system.</summary>
                 ServiceWrapper.ServiceWrapper wrapper = new ServiceWrapper.ServiceWrapper();
                         
                 _Session = await wrapper.Login(ServerIP,
-                    ((System.Windows.Controls.TextBox)_obj.GetValue(0)).Text,
-                    ((System.Windows.Controls.PasswordBox)_obj.GetValue(1)).Password);
+                    ((System.Windows.Controls.TextBox)controls.GetValue(0)).Text,
+                    ((System.Windows.Controls.PasswordBox)controls.GetValue(1)).Password);
 
                 // A null session and a session with an empty sessionID are reported as separate
                 // errors; only a non-empty sessionID swaps the prompt for the full credentials form.
@@ -396,16 +395,16 @@ namespace OVRAT_Project.ViewModel
                 // Only this login's result may open the service window.
                 isServiceProcess = false;
 
-                var _obj = (System.Array)obj;
+                var controls = (System.Array)obj;
 
                 /// <summary>check if the vcm is able to be changed to migratable VC.</summary> 
                 ServiceWrapper.ServiceWrapper wrapper = new ServiceWrapper.ServiceWrapper();
                 var result = await wrapper.CheckMigratable_VC_Domains(_Session.sessionID,
-                   ((System.Windows.Controls.TextBox)_obj.GetValue(0)).Text,
-                   ((System.Windows.Controls.TextBox)_obj.GetValue(1)).Text,
-                   ((System.Windows.Controls.PasswordBox)_obj.GetValue(2)).Password,
-                   ((System.Windows.Controls.TextBox)_obj.GetValue(3)).Text,
-                   ((System.Windows.Controls.PasswordBox)_obj.GetValue(4)).Password);
+                   ((System.Windows.Controls.TextBox)controls.GetValue(0)).Text,
+                   ((System.Windows.Controls.TextBox)controls.GetValue(1)).Text,
+                   ((System.Windows.Controls.PasswordBox)controls.GetValue(2)).Password,
+                   ((System.Windows.Controls.TextBox)controls.GetValue(3)).Text,
+                   ((System.Windows.Controls.PasswordBox)controls.GetValue(4)).Password);
 
                 
                 List<Enclosure> enclosures = new List<Enclosure>();
@@ -417,19 +416,19 @@ namespace OVRAT_Project.ViewModel
                         if (result.uri != null)
                         {
                             /// <summary>According to the previous taskID get the task back.</summary> 
-                            var Task = await wrapper.GetTasks(_Session.sessionID, result.uri.ToString());
+                            var task = await wrapper.GetTasks(_Session.sessionID, result.uri);
                             // When the task has errors, only the first message is shown, and no
                             // domains are fetched.
-                            if(Task.taskErrors.Count > 0)
+                            if(task.taskErrors.Count > 0)
                             {
-                                ExceptionHelper.HandleError(Task.taskErrors[0].message);
+                                ExceptionHelper.HandleError(task.taskErrors[0].message);
                             }
-                           else if ((Task.associatedResource != null) 
-                               && (Task.associatedResource.resourceUri != null))
+                           else if ((task.associatedResource != null) 
+                               && (task.associatedResource.resourceUri != null))
                             {
                                 /// <summary>Fill the service data according to the new server IP.</summary> 
-                                var liveClusters = await wrapper.GetMigratableVCDomains(_Session.sessionID, Task.associatedResource.resourceUri.ToString());
-                                Mapper enclosurebuilder = new Mapper(liveClusters);
+                                var domains = await wrapper.GetMigratableVCDomains(_Session.sessionID, task.associatedResource.resourceUri);
+                                Mapper enclosurebuilder = new Mapper(domains);
                                 enclosures = enclosurebuilder.enclosures;
                                 isServiceProcess = true;
                             }
