@@ -106,7 +106,7 @@ namespace OVRAT_Project.ViewModel
                 var detail = new Detail();
                 // No category is selected when the button is pressed, so the name is read null-safely;
                 // the report below uses no category.
-                var DMV = new DetailVM(this.EnclosureList, SelectedItem?.Name);
+                var detailVM = new DetailVM(this.EnclosureList, SelectedItem?.Name);
                 this.IsBusy = true;
                 this.BusyMessage = "Generation report";
                 // The report is built on a pool thread so the UI stays responsive. The Detail
@@ -116,10 +116,10 @@ namespace OVRAT_Project.ViewModel
                 {
                     // This builds the report over every enclosure. The SelectCategoryCommand path
                     // builds it for the selected enclosure only.
-                    DMV.GenerateReport(EnclosureList.ToList());
+                    detailVM.GenerateReport(EnclosureList.ToList());
                 });
                 IsBusy = false;
-                detail.DataContext = DMV;
+                detail.DataContext = detailVM;
                 // Only one of GaugesWindow or GaugesServiceWindow is assigned, depending on which
                 // constructor ran. The flag picks the one that exists as the owner.
                 if (serviceWindow)
@@ -147,7 +147,7 @@ namespace OVRAT_Project.ViewModel
 
         private async void OnExportToPDF(object arg)
         {
-            var action = new Action(ExportToPDF2);
+            var action = new Action(ExportToPDF);
             try
             {
                 this.IsBusy = true;
@@ -255,13 +255,13 @@ namespace OVRAT_Project.ViewModel
         {
             try
             {
-                var asseriment = new EnclosureDetails();
+                var detailsWindow = new EnclosureDetails();
                 // arg must be an Enclosure. Any other type throws an InvalidCastException, which
                 // the exception handler reports.
-                var Asemv = new EnclosureDetailsMV((Enclosure)arg);
-                asseriment.DataContext = Asemv;
-                asseriment.Owner = GaugesWindow;
-                asseriment.ShowDialog();
+                var detailsVM = new EnclosureDetailsMV((Enclosure)arg);
+                detailsWindow.DataContext = detailsVM;
+                detailsWindow.Owner = GaugesWindow;
+                detailsWindow.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -280,13 +280,13 @@ namespace OVRAT_Project.ViewModel
         {
             try
             {
-                var asseriment = new EnclosuresSummary();
+                var summaryWindow = new EnclosuresSummary();
                 // The summary gets a copy of the current enclosure list, so later changes to the
                 // observable collection do not reach it.
-                var Asemv = new EnclosuresSummaryVM(EnclosureList.ToList(), asseriment);
-                asseriment.DataContext = Asemv;
-                asseriment.Owner = GaugesWindow;
-                asseriment.ShowDialog();
+                var summaryVM = new EnclosuresSummaryVM(EnclosureList.ToList(), summaryWindow);
+                summaryWindow.DataContext = summaryVM;
+                summaryWindow.Owner = GaugesWindow;
+                summaryWindow.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -306,17 +306,17 @@ namespace OVRAT_Project.ViewModel
             try
             {
                 var detail = new Detail();
-                var DMV = new DetailVM(this.EnclosureList, SelectedItem.Name);
+                var detailVM = new DetailVM(this.EnclosureList, SelectedItem.Name);
                 this.IsBusy = true;
                 this.BusyMessage = "Generation report";
                 await Task.Run(() =>
                 {
                     // This builds the report for the selected enclosure only. OnShowDetailsView
                     // builds it over the whole list.
-                    DMV.GenerateReport(_SelectedEnclosure);
+                    detailVM.GenerateReport(_SelectedEnclosure);
                 });
                 IsBusy = false;
-                detail.DataContext = DMV;
+                detail.DataContext = detailVM;
                 detail.Owner = GaugesWindow;
                 detail.ShowDialog();
                 // Clearing the selection re-enters the SelectedItem setter with null. Only the
@@ -454,8 +454,6 @@ namespace OVRAT_Project.ViewModel
             category.Itemscount = (from p in _SelectedEnclosure.Issues where p.Type == CategoryTypeEnum.Profiles select p).Count();
             category.CalculateAssetData();
 
-            category.Description = (Math.Round((
-                        category.Passed + category.Warning) / category.Itemscount, 2) * 100).ToString() + "% Ready to Migrate";
             category.Description = (category.Itemscount == 0 ? 100 : Math.Round((category.Passed + category.Warning) * 100 / category.Itemscount)).ToString() + "% Ready to Migrate";
 
             category.CategoryServiceDescription = category.Warning.ToString() + " Warning \n\r" + category.Critical.ToString() + " Critical ";
@@ -476,23 +474,6 @@ namespace OVRAT_Project.ViewModel
             category.CategoryServiceDescription = category.Warning.ToString() + " Warning \n\r" + category.Critical.ToString() + " Critical ";
             category.enclosure = _SelectedEnclosure;
             _CategoryList.Add(category);
-        }
-        private void ExportToPDF2()
-        {
-            var sfd = new Microsoft.Win32.SaveFileDialog();
-            sfd.Filter = String.Format("{0} files|*.{1}", "Pdf", "pdf");
-
-            // The dialog is shown on the UI thread; the report is then written on this pool thread.
-            if (System.Windows.Application.Current.Dispatcher.Invoke(() => sfd.ShowDialog()) == true)
-            {
-                // OpenFile creates or overwrites the chosen file. The using block closes the
-                // stream even if generation throws.
-                using (var stream = sfd.OpenFile())
-                {
-                    var PM = new Managers.PDFManager();
-                    PM.Generate(EnclosureList.ToList(), stream);
-                }
-            }
         }
     }
 }
