@@ -73,10 +73,7 @@ namespace OVRAT_Project.Helpers
         {
             get
             {
-               
-                string ver = "Version (" + Assembly.GetEntryAssembly().GetName().Version.ToString(4) + ")";
-
-                return ver;
+                return "Version (" + Assembly.GetEntryAssembly().GetName().Version.ToString(4) + ")";
             }
         }
     }

@@ -97,14 +97,14 @@ namespace OVRAT_Project.Model
             else if (Passed < 1000)
                 cPassedLabel = " " + Passed.ToString();
             // Percent holds the count itself, not a share of the total.
-            AssetData _obj = new AssetData() { Label = cCriticalLabel, Percent = Critical };
+            AssetData slice = new AssetData() { Label = cCriticalLabel, Percent = Critical };
 
-            AssetData.Add(_obj);
+            AssetData.Add(slice);
 
-            _obj = new AssetData() { Label = cWarningLabel, Percent = Warning };
-            AssetData.Add(_obj);
-            _obj = new AssetData() { Label = cPassedLabel, Percent = Passed };
-            AssetData.Add(_obj);
+            slice = new AssetData() { Label = cWarningLabel, Percent = Warning };
+            AssetData.Add(slice);
+            slice = new AssetData() { Label = cPassedLabel, Percent = Passed };
+            AssetData.Add(slice);
 
         }
 

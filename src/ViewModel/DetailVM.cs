@@ -110,8 +110,7 @@ namespace OVRAT_Project.ViewModel
                 for(int i=0;i<EnclosureList.Count;i++)
                 {
                     List<IssuesDetails> enclosureissues = new List<IssuesDetails>(
-           new ObservableCollection<Model.IssuesDetails>(
-               EnclosureList[i].IssuesDetails.Where(obj => obj.Status != StatusEnum.Passed)));
+               EnclosureList[i].IssuesDetails.Where(obj => obj.Status != StatusEnum.Passed));
                     for (int j=0;j<enclosureissues.Count;j++)
                         _DetailsViewItems.Add(enclosureissues[j]);
                 }           
@@ -204,11 +203,11 @@ namespace OVRAT_Project.ViewModel
             {
                 using (System.IO.Stream stream = dialog.OpenFile())
                 {
-                    PDFManager workBook = new PDFManager();
+                    PDFManager manager = new PDFManager();
                     // The export always covers every enclosure in EnclosureList, whatever the view
                     // is currently showing. The using block closes the stream once Generate
                     // returns or throws.
-                    workBook.Generate(EnclosureList.ToList(), stream);
+                    manager.Generate(EnclosureList.ToList(), stream);
                 }
             }
         }
@@ -223,8 +222,8 @@ namespace OVRAT_Project.ViewModel
             {
                 using (System.IO.Stream stream = dialog.OpenFile())
                 {
-                    ExcelManager workBook = new ExcelManager();
-                    workBook.Generate(EnclosureList.ToList(), stream);
+                    ExcelManager manager = new ExcelManager();
+                    manager.Generate(EnclosureList.ToList(), stream);
                 }
             }
         }
@@ -237,7 +236,7 @@ namespace OVRAT_Project.ViewModel
             // the view sees the list only if it binds after this call.
             this._DetailsViewItems =
            new ObservableCollection<Model.IssuesDetails>(
-               new ObservableCollection<Model.IssuesDetails>( enclosure.IssuesDetails.Where(obj => obj.Type == SelectedCategory))
+               enclosure.IssuesDetails.Where(obj => obj.Type == SelectedCategory)
                .Where(i => i.Status != StatusEnum.Passed));
             // Remembered so that ShowCurrentEnclosures and the AssetData, EnclosureDescription and
             // EnclosureName properties can read it later; until this overload runs they have no

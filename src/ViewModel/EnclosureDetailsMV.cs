@@ -34,8 +34,7 @@ namespace OVRAT_Project.ViewModel
 
             //get list for issues which status not passed
 
-            var _Issuelist = new List<IssuesDetails>(enc.IssuesDetails.Where(i => (i.Status != StatusEnum.Passed )));
-            OtherIssueList = new List<IssuesDetails>(_Issuelist);
+            OtherIssueList = new List<IssuesDetails>(enc.IssuesDetails.Where(i => (i.Status != StatusEnum.Passed )));
 
             EnclosureName = enc.EnclosureName;
             // Version stays null when there is no oaEnclosure.
