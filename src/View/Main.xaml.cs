@@ -34,7 +34,6 @@ namespace OVRAT_Project.View
 
 
 
-        #region //Keep
         /// <summary>
         /// Opens the Logs folder beside the executable; does nothing if the folder has not been
         /// created yet.
@@ -49,7 +48,6 @@ namespace OVRAT_Project.View
                 Process.Start(path);
             }
         }
-        #endregion
 
 
     }
