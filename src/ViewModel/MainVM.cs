@@ -290,7 +290,7 @@ namespace OVRAT_Project.ViewModel
                 enclosures[x].CalculateInterConnect();
             }
 
-            /// <summary>Navigate to REBALANCE INTERFACE.</summary>
+            /// <summary>Show the enclosures summary.</summary>
             if (enclosures.Count() > 0)
             {
                 EnclosuresSummary summaryView = new EnclosuresSummary();
@@ -443,7 +443,7 @@ namespace OVRAT_Project.ViewModel
                 // IsBusy is reset here on the normal path, and in the catch on an exception.
                 IsBusy = false;
 
-                /// <summary>Navigate to REBALANCE INTERFACE.</summary>
+                /// <summary>Show the categories of the online assessment.</summary>
                 if (isServiceProcess)
                 {
                     GaugesService miniSummaryView = new GaugesService();
